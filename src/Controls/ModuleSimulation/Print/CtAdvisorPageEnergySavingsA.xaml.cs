@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Prideno.Source.Global;
+
+namespace Prideno.Source.Controls.ModuleSimulation.Print
+{
+	///
+	/// Interaction logic for CtAdvisorPageEnergySavingsA.xaml
+	///
+	public partial class CtAdvisorPageEnergySavingsA : UserControl
+	{
+		/// <summary>
+		/// Builds the first energy-savings page; its content comes entirely from the XAML.
+		/// </summary>
+		public CtAdvisorPageEnergySavingsA()
+		{
+			InitializeComponent();
+		}
+	}
+}

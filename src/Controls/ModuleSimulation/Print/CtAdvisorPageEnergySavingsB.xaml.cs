@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Prideno.Source.Global;
+
+namespace Prideno.Source.Controls.ModuleSimulation.Print
+{
+	///
+	/// Interaction logic for CtAdvisorPageEnergySavingsB.xaml
+	///
+	public partial class CtAdvisorPageEnergySavingsB : UserControl
+	{
+		/// <summary>
+		/// Builds the second energy-savings page; its content comes entirely from the XAML.
+		/// </summary>
+		public CtAdvisorPageEnergySavingsB()
+		{
+			InitializeComponent();
+		}
+	}
+}

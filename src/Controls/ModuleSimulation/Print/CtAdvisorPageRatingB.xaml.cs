@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Prideno.Source.Global;
+
+namespace Prideno.Source.Controls.ModuleSimulation.Print
+{
+	///
+	/// Interaction logic for CtAdvisorPageRatingB.xaml
+	///
+	public partial class CtAdvisorPageRatingB : UserControl
+	{
+		/// <summary>
+		/// Builds the rating page; all layout and bindings live in the XAML.
+		/// </summary>
+		public CtAdvisorPageRatingB()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using System.Windows;
+
+namespace CustomControls
+{
+    /// <summary>
+    /// Interaction logic for XSButtonInfo.xaml
+    /// </summary>
+    public partial class XSButtonInfo
+    {
+        public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent("Click", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(XSButtonInfo));
+        public event RoutedEventHandler Click
+        {
+            add { AddHandler(ClickEvent, value); }
+            remove { RemoveHandler(ClickEvent, value); }
+        }
+
+        /// <summary>
+        /// Re-raises the inner XSButton's click as this control's own bubbling Click, so handlers
+        /// see this control as the source.
+        /// </summary>
+        private void XSButton_Click(object sender, RoutedEventArgs e)
+        {
+            RoutedEventArgs newEventArgs = new RoutedEventArgs(XSButtonInfo.ClickEvent);
+            RaiseEvent(newEventArgs);
+        }
+
+        public XSButtonInfo()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Input;
+
+namespace Prideno.Source.Utility.InputMasks
+{
+	///<summary>Class the handles the local currency input (digits, '.'.',''').</summary>
+	public class CurrencyMask
+	{
+		public static void HandlePreviewInput(object sender, TextCompositionEventArgs e)
+		{
+			// Retrieve pressed character
+			var chr = Convert.ToChar(e.Text);
+
+			//	Currency Symbol € =0x20AC
+			if (!char.IsDigit(chr) && !char.IsWhiteSpace(chr) && !(chr == '.') && !(chr == ',') && !(chr == 0x20AC))
+				e.Handled = true;
+		}
+	}
+}

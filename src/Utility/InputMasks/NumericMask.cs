@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Input;
+
+namespace Prideno.Source.Utility.InputMasks
+{
+	///<summary>Class the handles the "input" (digits).</summary>
+	public class NumericMask
+	{
+		public static void HandlePreviewInput(object sender, TextCompositionEventArgs e)
+		{
+			// Retrieve pressed character
+			var chr = Convert.ToChar(e.Text);
+
+			if (!char.IsDigit(chr) || char.IsWhiteSpace(chr))
+				e.Handled = true;
+		}
+	}
+}

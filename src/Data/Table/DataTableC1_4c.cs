@@ -1,4 +1,3 @@
-using Prideno.Source.Models.System;
 
 namespace Prideno.Source.Data.Table
 {

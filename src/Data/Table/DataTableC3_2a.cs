@@ -1,4 +1,3 @@
-using Prideno.Source.Controls.ModuleBena;
 
 namespace Prideno.Source.Data.Table
 {

@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 using Prideno.Source.Utility.License;
 
 
-namespace CustomControls
+namespace Prideno.Source.Controls.CustomControls
 {
 	/// <summary>
 	/// Interaction logic for CtDemoLabel.xaml

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 
-namespace CustomControls
+namespace Prideno.Source.Controls.CustomControls
 {
     /// <summary>
     /// ToggleButton with extra appearance properties meant for its theme template. Each click flips

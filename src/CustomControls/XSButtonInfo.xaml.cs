@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace CustomControls
+namespace Prideno.Source.Controls.CustomControls
 {
     /// <summary>
     /// Interaction logic for XSButtonInfo.xaml

@@ -8,7 +8,7 @@ using System.Windows.Data;
 using Prideno.Source.Utility.Converter;
 using Prideno.Source.Utility.Validator;
 
-namespace CustomControls
+namespace Prideno.Source.Controls.CustomControls
 {
     /// <summary>
     /// Numeric text box whose converter, MaxLength and Width all come from a Format code supplied

@@ -8,7 +8,7 @@ using Prideno.Source.Framework;
 using Prideno.Source.Controls.ModuleCommon.Controller;
 using Prideno.Source.Controls.ModuleSurvey;
 using Prideno.Source.Controls.ModuleCommon.Misc;
-using CustomControls;
+using Prideno.Source.Controls.CustomControls;
 
 namespace Prideno.Source.Controls.ModuleSimulation
 {

@@ -18,7 +18,6 @@ using Prideno.Source.Utility;
 using Prideno.Source.Utility.CustomControls;
 using Prideno.Source.Utility.License;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Utility.Print;
 
 using System.Windows.Media;
 using System.Windows.Media.Effects;
@@ -201,7 +200,7 @@ namespace Prideno.Source.Forms
         Settings.Default.Save();
 
         // unsaved changes of project
-        if (btSave.IsEnabled && FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogDiscardChanges) == MessageBoxResult.No)
+        if (btSave.IsEnabled && FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogDiscardChanges) == MessageBoxText.MessageBoxResults.Cancel)
         {
           e.Cancel = true;
         }
@@ -341,7 +340,7 @@ namespace Prideno.Source.Forms
     private void btLoad_Click(object sender, RoutedEventArgs e)
     {
       // unsaved changes of project
-      if (btSave.IsEnabled && FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogDiscardChanges) == MessageBoxResult.No)
+      if (btSave.IsEnabled && FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogDiscardChanges) == MessageBoxText.MessageBoxResults.Cancel)
       {
         return;
       }
@@ -465,7 +464,7 @@ namespace Prideno.Source.Forms
     private void btNew_Click(object sender, RoutedEventArgs e)
     {
       // unsaved changes of project
-      if (btSave.IsEnabled && FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogDiscardChanges) == MessageBoxResult.No)
+      if (btSave.IsEnabled && FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogDiscardChanges) == MessageBoxText.MessageBoxResults.Cancel)
       {
         return;
       }
@@ -922,7 +921,7 @@ namespace Prideno.Source.Forms
         // does not work
         if (!wrong)
         {
-          if (FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogMarketNotSupported, culture) == MessageBoxResult.No)
+          if (FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogMarketNotSupported, culture) == MessageBoxText.MessageBoxResults.Cancel)
           {
             // The error flag makes fmMain_Closing skip saving settings and the catalog during this
             // shutdown.

@@ -26,17 +26,17 @@ namespace Prideno.Source.Forms
         /// </summary>
         public static MessageBoxText.MessageBoxResults Show(MessageBoxText.MessageBoxTexts messageBoxTexId)
         {
-            return FmMessageBox.Show(messageBoxTexId, false, null, null);
+            return FmMessageBox.Show(messageBoxTexId, false, (string[])null, null);
         }
         public static MessageBoxText.MessageBoxResults Show(MessageBoxText.MessageBoxTexts messageBoxTexId, bool cancelOnly)
         {
-            return FmMessageBox.Show(messageBoxTexId, cancelOnly, null, null);
+            return FmMessageBox.Show(messageBoxTexId, cancelOnly, (string[])null, null);
         }
-        public static MessageBoxText.MessageBoxResults Show(MessageBoxText.MessageBoxTexts messageBoxTextId, string[] parameters)
+        public static MessageBoxText.MessageBoxResults Show(MessageBoxText.MessageBoxTexts messageBoxTextId, params string[] parameters)
         {
             return Show(messageBoxTextId, false, parameters, null);
         }
-        public static MessageBoxText.MessageBoxResults Show(MessageBoxText.MessageBoxTexts messageBoxTextId, bool cancelOnly, string[] parameters)
+        public static MessageBoxText.MessageBoxResults Show(MessageBoxText.MessageBoxTexts messageBoxTextId, bool cancelOnly, params string[] parameters)
         {
             return Show(messageBoxTextId, cancelOnly, parameters, null);        
         }

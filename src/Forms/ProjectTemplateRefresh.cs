@@ -84,7 +84,7 @@ namespace Prideno.Source.Forms
       {
         LogX.LogError(zipException);
         DeleteFile(templateArchiveName);
-        if (FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogProjectTemplateUnzipError, null) == FmMessageBox.MessageBoxButtons.Yes)
+        if (FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogProjectTemplateUnzipError, null) == MessageBoxText.MessageBoxResults.Ok)
         {
           // close the application
           App.ShutDown();
@@ -94,7 +94,7 @@ namespace Prideno.Source.Forms
       {
         LogX.LogError(exception);
         DeleteFile(templateArchiveName);
-        if (FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogProjectTemplateRefreshError, templateFileName) == FmMessageBox.MessageBoxButtons.Yes)
+        if (FmMessageBox.Show(MessageBoxText.MessageBoxTexts.DialogProjectTemplateRefreshError, templateFileName) == MessageBoxText.MessageBoxResults.Ok)
         {
           // close the application
           App.ShutDown();

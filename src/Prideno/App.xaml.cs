@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Prideno.Source.Forms;
-using Prideno.Source.Forms.MessageBoxText;
+using static Prideno.Source.Forms.MessageBoxText;
 using Prideno.Source.Utility.Misc;
 
 namespace Prideno

@@ -5,7 +5,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 
 using Prideno.Source.Controls.ModuleCertificate.Print;
-using Prideno.Source.Controls.ModuleCommon.Kernel;
+using SimpleKernel = Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel;
 using Prideno.Source.Controls.ModuleCommon.Misc;
 using Prideno.Source.Controls.ModuleSurvey;
 using Prideno.Source.Controls.ModuleSurvey.Heating;

@@ -4,28 +4,8 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
-using Prideno.Source.Utility.Exceptions;
-using Prideno.Source.Utility.Setter;
 using Prideno.Source.Utility.Converter;
-using Prideno.Source.Utility.RequestHandling;
-using Prideno.Source.Utility.CustomMessageBoxes;
-using Prideno.Source.Utility.Animations;
-using Prideno.Source.Utility.Undoable;
-using Prideno.Source.Utility.Rectangles.PathRectangles.BuildingRotatable;
-using Prideno.Source.Utility.Rectangles.PathRectangles.Building;
-using Prideno.Source.Utility.Rectangles.PathRectangles.BuildingEnvelope;
-using Prideno.Source.Utility.Rectangles.PathRectangles.BuildingEnvelopeRotatable;
-using Prideno.Source.Utility.Rectangles.PathRectangles.Rotatable;
-using Prideno.Source.Utility.Rectangles.PathRectangles.AbstractRectangle;
-using Prideno.Source.Utility.Rectangles.PathRectangles.Foundation;
-using Prideno.Source.Utility.Rectangles.PathRectangles.ComplexInfraStructure;
-using Prideno.Source.Utility.Rectangles.PathRectangles.SimpleInfraStructure;
-using Prideno.Source.Utility.Rectangles.PathRectangles.ComplexStandardRoom;
-using Prideno.Source.Utility.Rectangles.PathRectangles.Room;
-using Prideno.Source.Utility.Rectangles.PathRectangles.RoomSquare;
-using Prideno.Source.Utility.Rounding;
 using Prideno.Source.Utility.CustomControls;
-using Prideno.Source.Utility.Inquiries;
 
 namespace Prideno.Source.Controls.ModuleCertificate
 {

@@ -3,7 +3,6 @@ namespace Prideno.Source.Controls.ModuleCertificate
     #region using
 
     using Prideno.Source.Controls.ModuleCommon.Controller;
-    using Prideno.Source.Localization;
     using Prideno.Source.Utility.CustomControls;
     using Prideno.Source.Utility.Misc;
     using System.Windows;

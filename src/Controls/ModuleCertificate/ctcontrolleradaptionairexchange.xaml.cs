@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Prideno.Source.Data.DataFunctions;
-using Prideno.Source.Data.DataBinding;
 using Prideno.Source.Utility.CustomControls;
 
 namespace Prideno.Source.Controls.ModuleCertificate

@@ -8,17 +8,12 @@ using System.Windows.Media;
 using Prideno.Source;
 using Prideno.Source.Controls;
 using Prideno.Source.Controls.ModuleCertificate;
-using Prideno.Source.Controls.ModuleCommon.Converter;
 using Prideno.Source.Controls.ModuleCommon.EnergyMeter;
 using Prideno.Source.Controls.ModuleCommon.EnergyScale;
 using Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel;
-using Prideno.Source.Controls.ModuleEnhancement;
 using Prideno.Source.Controls.ModuleSimulation;
-using Prideno.Source.Controls.ModuleSurvey.SurveyData;
 using Prideno.Source.Forms;
-using Prideno.Source.Forms.MessageBoxText;
-using Prideno.Source.Logic;
-using Prideno.Source.Types;
+using static Prideno.Source.Forms.MessageBoxText;
 
 namespace Prideno.Source.Controls.ModuleSimulation
 {
@@ -431,7 +426,7 @@ namespace Prideno.Source.Controls.ModuleSimulation
             if (m_ctModuleSimulation != null)
             {
                 // User cancel resetting. 
-                if (FmMessageBox.Show(MessageBoxTexts.DialogResetSimulation, new string[] { GetSimulationViewLabels()[0] }) == FmMessageBox.MessageBoxResult.Cancel)
+                if (FmMessageBox.Show(MessageBoxTexts.DialogResetSimulation, new string[] { GetSimulationViewLabels()[0] }) == MessageBoxText.MessageBoxResults.Cancel)
                 {
                     return;
                 }

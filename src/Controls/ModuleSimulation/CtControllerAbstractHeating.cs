@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
-using Prideno.Source.Framework;
 using Prideno.Source.Controls.ModuleCommon.Controller;
 using Prideno.Source.Controls.ModuleSurvey;
 using Prideno.Source.Controls.ModuleCommon.Misc;

@@ -132,7 +132,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
       }
     }
 
-    public void TriggerQuestionDataChangedByQuestions(System.Type[] observedQuestions)
+    public void TriggerQuestionDataChangedByQuestions(params System.Type[] observedQuestions)
     {
       if ((null == observedQuestions)||(observedQuestions.Length < 1)) return;
       foreach (var observedType in observedQuestions)

@@ -7,10 +7,6 @@ using System;
 using Prideno.Source.Utility.Validator;
 using Prideno.Source.Utility.Misc;
 using Prideno.Source.Controls.ModuleSurvey.HouseLayoutOrientation;
-using Prideno.Source.Controls.ModuleBase;
-using Prideno.Source.Controls.ModuleDemoPhase;
-using Prideno.Source.Utility.Localization;
-using Prideno.Source.Utility.Customization;
 
 namespace Prideno.Source.Controls.ModuleSurvey {
   // ------------------------------------------------

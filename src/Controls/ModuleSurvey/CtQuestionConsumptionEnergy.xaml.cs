@@ -6,7 +6,6 @@ using System.Windows.Documents;
 using System.ComponentModel;
 using Prideno.Source.Utility.Misc;
 using Prideno.Source.Data;
-using Prideno.Source.CtWizard;
 using System.Xml.Serialization;
 using System.Windows.Markup;
 using Prideno.Source.Data.Catalog;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows;
 using Prideno.Source.Utility.Misc;
 using Prideno.Source.Data;
-using Prideno.Source.CtWizard;
 
 namespace Prideno.Source.Controls.ModuleSurvey {
   #region CtQuestionConsumptionHotWaterIncluded

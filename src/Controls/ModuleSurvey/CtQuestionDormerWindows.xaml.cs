@@ -7,9 +7,7 @@ using Prideno.Source.Controls.ModuleSurvey.HouseLayoutOrientation;
 using Prideno.Source.Utility.Misc;
 using Prideno.Source.Utility.Validator;
 using System.Linq;
-using Prideno.Source.Controls.ModuleBase;
 using System.Windows.Media;
-using Prideno.Source.Utility.Customization;
 using System.Reflection;
 
 namespace Prideno.Source.Controls.ModuleSurvey {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using Prideno.Source.Controls.ModuleSurvey.Heating;
 using Prideno.Source.Utility;
-using Prideno.Source.Utility.Wpf;
 
 namespace Prideno.Source.Controls.ModuleSurvey {
 	public partial class CtQuestionHeatingDeviceCentral : CtAbstractQuestion {

@@ -2,10 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Prideno.Source.Controls.ModuleSurvey.Heating;
-using Prideno.Source.Model;
-using Prideno.Source.Model.ModuleSurvey.Heating;
-using Prideno.Source.Utility.Plausibility;
-using Prideno.Source.Utility.Xml;
 
 namespace Prideno.Source.Controls.ModuleSurvey
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows;
 using System.ComponentModel;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.CtWizard;
 using Prideno.Source.Controls.ModuleSurvey.MaterialSelection;
 using Prideno.Source.Data.Catalog;
 

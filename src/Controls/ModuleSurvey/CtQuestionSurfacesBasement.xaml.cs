@@ -1,8 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Prideno.Source.Controls.ModuleCommon.Kernel;
+using SimpleKernel = Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Utility.Customization;
 
 namespace Prideno.Source.Controls.ModuleSurvey {
   // ------------------------------------------------

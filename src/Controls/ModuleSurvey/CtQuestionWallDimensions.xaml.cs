@@ -5,10 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Prideno.Source.Controls.ModuleSurvey.HouseLayout;
 using Prideno.Source.Controls.ModuleSurvey.HouseLayoutOrientation;
-using Prideno.Source.Model.Projects.Data.Building.Wall;
 using Prideno.Source.Utility.CustomControls;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Utility.SystemX;
 using Prideno.Source.Utility.Validator;
 
 namespace Prideno.Source.Controls.ModuleSurvey

@@ -1,8 +1,5 @@
-using Prideno.Source.Model;
-using Prideno.Source.Model.ModuleSurvey.Heating;
 using Prideno.Source.Utility.Converter;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Utility.Plausibility;
 
 namespace Prideno.Source.Controls.ModuleSurvey
 {

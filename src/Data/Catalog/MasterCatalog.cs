@@ -1,6 +1,6 @@
 using System.Linq;
 using Prideno.Source.Forms;
-using Prideno.Source.Forms.MessageBoxText;
+using static Prideno.Source.Forms.MessageBoxText;
 using Prideno.Source.Utility.License;
 using Prideno.Source.Utility.Misc;
 
@@ -160,7 +160,7 @@ namespace Prideno.Source.Data.Catalog
         /// <param name='runs'>
         /// The runs to set the currency to.
         /// </param>
-        public static void SetCurrency(System.Windows.Documents.Run[] runs)
+        public static void SetCurrency(params System.Windows.Documents.Run[] runs)
         {
             // If the master catalog data is null, for example after a load error, this throws.
             string currency = GetInstance().MasterCatalogData.MarketCurrency;
@@ -279,7 +279,7 @@ namespace Prideno.Source.Data.Catalog
                 App.LogError(exception);
                 // The dialog result decides whether the application shuts down; if it continues,
                 // the master data is left null.
-                if (FmMessageBox.Show(MessageBoxTexts.DialogFileCatalogLoadError, AssembleFileName()) == System.Windows.MessageBoxResult.None)
+                if (FmMessageBox.Show(MessageBoxTexts.DialogFileCatalogLoadError, AssembleFileName()) == MessageBoxText.MessageBoxResults.Cancel)
                 {
                     App.ShutDown();
                 }

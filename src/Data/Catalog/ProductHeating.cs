@@ -38,7 +38,7 @@ namespace Prideno.Source.Data.Catalog
         /// null or empty gives a fresh deep clone of the master, so project edits never reach the
         /// master.
         /// </summary>
-        public static ProductHeatingData SetClonedProductHeatingData(ProductHeatingData productHeatingData)
+        public static ProductHeatingData SetClonedProductHeatingData(ProductHeatingData productHeatingData = null)
         {
             if (productHeatingData != null && productHeatingData.ProductHeatingItems.Count() > 0)
             {

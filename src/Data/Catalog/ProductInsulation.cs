@@ -56,7 +56,7 @@ namespace Prideno.Source.Data.Catalog
         /// The product insulation data instance.
         /// </returns>
         public static ProductInsulationData SetClonedProductInsulationData(
-            ProductInsulationData productInsulationData)
+            ProductInsulationData productInsulationData = null)
         {
             // Supplied data is used only when it holds at least one item; null or empty input
             // falls through to a master clone.

@@ -55,7 +55,7 @@ namespace Prideno.Source.Data.Catalog
         /// The product window data instance.
         /// </returns>
         public static ProductWindowData SetClonedProductWindowData(
-            ProductWindowData productWindowData)
+            ProductWindowData productWindowData = null)
         {
             // Supplied data is used only when it holds at least one item; null or empty input
             // falls through to a master clone.

@@ -1,6 +1,6 @@
 using LogicNP.CryptoLicensing;
 using Prideno.Source.Forms;
-using Prideno.Source.Forms.MessageBoxText;
+using static Prideno.Source.Forms.MessageBoxText;
 using Prideno.Source.Utility.Misc;
 
 namespace Prideno.Source.Utility.License
@@ -62,7 +62,7 @@ namespace Prideno.Source.Utility.License
 
 			var license = GetLicense(null);
 
-			return license.IsFeaturePresent(marketFeature, false);
+			return license.IsFeaturePresent((LicenseFeatures)marketFeature, false);
 		}
 
 		public static bool IsLiteVersion()

@@ -4,14 +4,14 @@ using System.Xml;
 
 namespace Prideno.Source.Utility.Misc
 {
-	public class CloneX
+	public static class CloneX
 	{
 		/// <summary>
 		///   Creates a deep copy of the given user control
 		/// </summary>
 		/// <param name="control"> given control </param>
 		/// <returns> deep copy of control </returns>
-		public static object CloneUserControl(object control)
+		public static object CloneUserControl(this object control)
 		{
 			var xamlString = XamlWriter.Save(control);
 			var stringReader = new StringReader(xamlString);

@@ -7,7 +7,7 @@ namespace Prideno.Source.Utility.Misc
     /// <summary>
     /// GridX
     /// </summary>
-    class GridX
+    static class GridX
     {
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Prideno.Source.Utility.Misc
         /// <summary>
         /// SetRowVisibility 
         /// </summary>
-        public static void SetRowVisibility(Grid grid, int row, Visibility visibility)
+        public static void SetRowVisibility(this Grid grid, int row, Visibility visibility)
         {
             UIElement[] elems = GridX.GetRowElements(grid, row);
             foreach (UIElement elem in elems)

@@ -4,8 +4,6 @@ namespace Prideno.Source.Utility.Misc
     using System.Windows.Media.Imaging;
 
     using Prideno.Properties;
-    using Prideno.Source.Prideno.View;
-    using Prideno.Source.Utility.Export;
 
     /// <summary>
     /// ImageX 

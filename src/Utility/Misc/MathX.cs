@@ -9,7 +9,7 @@ namespace Prideno.Source.Utility.Misc
 		/// <returns>
 		///	Average value
 		/// </returns>
-		public static double GetAverage(double[] values)
+		public static double GetAverage(params double[] values)
 		{
 			if (values == null || values.Length < 1) return 0.0;
 			var sum = 0.0;

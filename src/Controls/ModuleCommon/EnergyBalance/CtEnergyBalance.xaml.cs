@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 
-using Prideno.Source.Controls.ModuleCommon.Kernel;
+using SimpleKernel = Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel;
 using Prideno.Source.Utility.CustomControls;
 using Prideno.Source.Utility.Misc;
 

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Prideno.Source.Controls.ModuleOutput;
 using Prideno.Source.Controls.ModuleSimulation;
 using Prideno.Source.Data.Catalog;
 using Prideno.Source.Forms;

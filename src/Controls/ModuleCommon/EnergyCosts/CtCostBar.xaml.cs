@@ -4,7 +4,6 @@ using System.Windows.Media;
 
 using Prideno.Source.Data.Catalog;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Utility.Drawing;
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyCosts
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Prideno.Source.Data.Simulation;
 using Prideno.Source.Utility.Misc;
 using Color = System.Windows.Media.Color;
 

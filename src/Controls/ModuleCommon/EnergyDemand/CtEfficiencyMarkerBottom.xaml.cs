@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
-using Prideno.Source.Utility.Observation;
 
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyDemand

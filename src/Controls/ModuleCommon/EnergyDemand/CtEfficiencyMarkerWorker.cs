@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Prideno.Source.Utility.Misc;
 using System.Windows.Media.Animation;
-using Prideno.Source.Framework;
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyDemand
 {

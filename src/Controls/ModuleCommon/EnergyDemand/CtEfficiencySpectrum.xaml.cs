@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Prideno.Source.Utility.Observation;
 
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyDemand

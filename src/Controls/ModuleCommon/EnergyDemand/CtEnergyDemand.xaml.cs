@@ -1,12 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Prideno.Source.Controls.ModuleCommon.BarChart;
 using Prideno.Source.Controls.ModuleCommon;
 using Prideno.Source.Utility.Converter;
-using Prideno.Source.Controls.ModuleCommon.EnergyCostManager;
-using Prideno.Source.Applications.Converter;
-using Prideno.Controls.Animations;
-using Prideno.Source.Controls.Training.Hints;
 using Prideno.Source.Utility;
 using System.Windows.Markup;
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Prideno.Source.Applications;
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyDemand
 {

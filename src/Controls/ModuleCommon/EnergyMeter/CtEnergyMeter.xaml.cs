@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Prideno.Source.Controls.ModuleCommon.BarChart;
 using Prideno.Source.Controls.ModuleCommon;
-using Prideno.Source.Controls.ModuleCommon.EnergyScale.MarkerTop;
 using Prideno.Source.Controls.ModuleCommon.EnergyScale;
-using Prideno.Source.Controls.ModuleCommon.EnergyScale.MarkerBottom;
 using Prideno.Source.Utility.Converter;
 using Prideno.Source.Controls.ModuleCommon.EnergyDemand;
 using System.ComponentModel;

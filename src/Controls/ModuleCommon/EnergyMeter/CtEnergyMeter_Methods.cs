@@ -1,11 +1,10 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using Prideno.Source.Applications;
 using Prideno.Source.Utility.DragAndDrop;
 using Prideno.Source.Controls.ModuleCommon.EnergyScale;
 using Prideno.Source.Controls.ModuleCommon.EnergyBalance;
-using Prideno.Source.Controls.ModuleCommon.Kernel;
+using SimpleKernel = Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel;
 using Prideno.Source.Controls.ModuleCommon.EnergyCharacteristics;
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyMeter

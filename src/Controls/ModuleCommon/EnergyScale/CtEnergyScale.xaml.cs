@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Prideno.Source.Controls.ModuleCommon.EnergyScale;
-using Prideno.Source.Utility.Common;
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyScale
 {

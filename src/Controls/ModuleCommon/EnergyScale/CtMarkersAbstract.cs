@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Controls;
 
-using Prideno.Source.View.ModulePlanning.Model.EenergyPass;
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyScale
 {

@@ -4,7 +4,6 @@ using System.Windows.Markup;
 using System.Windows.Media.Animation;
 using System.Windows.Controls;
 
-using Prideno.Source.View.ModulePlanning.Model.EenergyPass;
 
 namespace Prideno.Source.Controls.ModuleCommon.EnergyScale
 {

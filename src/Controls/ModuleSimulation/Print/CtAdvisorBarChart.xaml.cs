@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Prideno.Source.Global;
 
 namespace Prideno.Source.Controls.ModuleSimulation.Print
 {

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Prideno.Source.Global;
 
 namespace Prideno.Source.Controls.ModuleSimulation.Print
 {

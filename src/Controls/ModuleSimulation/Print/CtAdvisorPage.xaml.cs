@@ -1,4 +1,3 @@
-using Prideno.Source.Library;
 using Prideno.Source.Utility.Misc;
 using Microsoft.Win32;
 using System.Windows;

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows;
-using Prideno.Source.Controls.ModuleSimulation.SitHeating.Print;
 using System.Windows.Media.Imaging;
 
 namespace Prideno.Source.Controls.ModuleSimulation.Print

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows;
-using Prideno.Source.Controls.ModuleSimulation.SitHeating.Print;
 
 namespace Prideno.Source.Controls.ModuleSimulation.Print
 {

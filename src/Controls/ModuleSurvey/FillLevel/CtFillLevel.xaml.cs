@@ -6,8 +6,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Prideno.Source.Utility.CustomControls;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Settings;
-using Prideno.Source.Utility.ObjectManagement;
 
 namespace Prideno.Source.Controls.ModuleSurvey.FillLevel {
     /// <summary>

@@ -5,10 +5,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
-using Prideno.Source.Settings;
 using Prideno.Source.Utility.Misc;
 using Prideno.Source.Controls.ModuleSimulation;
-using Prideno.Source.Utility.CustomControls;
+using Prideno.Source.Controls.CustomControls;
 
 namespace Prideno.Source.Controls.ModuleSurvey.Heating {
     /// <summary>

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Prideno.Source.Controls.ModuleCommon.Kernel;
+using SimpleKernel = Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel;
 using Prideno.Source.Data;
 using Prideno.Source.Data.Catalog;
 using Prideno.Source.Utility;

@@ -1,4 +1,3 @@
-using Prideno.Source.Data.Classification;
 using Prideno.Source.Utility.Misc;
 using Prideno.Source.Utility.Validator;
 

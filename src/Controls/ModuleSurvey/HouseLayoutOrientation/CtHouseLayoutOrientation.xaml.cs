@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 
 using Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator;
 using Prideno.Source.Controls.ModuleSurvey.HouseLayout;
-using ModulCommon.Source.Controls.ModuleCommon.Generic;
 using Prideno.Source.Utility.Misc;
 
 namespace Prideno.Source.Controls.ModuleSurvey.HouseLayoutOrientation

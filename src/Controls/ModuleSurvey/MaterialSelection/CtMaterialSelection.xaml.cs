@@ -4,11 +4,8 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Markup;
 using Prideno.Source.Controls.ModuleSurvey;
-using Prideno.Source.Model;
-using Prideno.Source.Model.ModuleSurvey;
 using Prideno.Source.Utility.Converter;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Utility.Plausibility;
 namespace Prideno.Source.Controls.ModuleSurvey.MaterialSelection
 {
 	/// <summary>

@@ -5,10 +5,8 @@ using Prideno.Source.Controls.ModuleCommon.Kernel;
 using Prideno.Source.Controls.ModuleSurvey;
 using Prideno.Source.Controls.ModuleSimulation;
 using Prideno.Source.Utility.Misc;
-using Prideno.Source.Utility.Processing;
 
 using Prideno.Source.Data.Catalog;
-using Prideno.Source.Data.MetaData;
 using Prideno.Source.Data.Table;
 
 namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel

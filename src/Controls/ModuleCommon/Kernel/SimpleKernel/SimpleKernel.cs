@@ -3,7 +3,6 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
     using Prideno.Source.Controls.ModuleCertificate;
     using Prideno.Source.Controls.ModuleSimulation;
     using Prideno.Source.Controls.ModuleSurvey;
-    using Prideno.Source.Controls.ModuleSurvey.Boundaries;
     using Prideno.Source.Data.Catalog;
     using Prideno.Source.Utility.Misc;
 

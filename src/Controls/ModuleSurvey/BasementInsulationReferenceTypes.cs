@@ -1,0 +1,9 @@
+namespace Prideno.Source.Controls.ModuleSurvey
+{
+    public enum BasementInsulationReferenceTypes
+    {
+        None,
+        FloorSlabBasement,
+        FloorBottomPlate
+    }
+}

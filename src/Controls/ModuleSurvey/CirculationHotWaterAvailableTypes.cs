@@ -1,0 +1,8 @@
+namespace Prideno.Source.Controls.ModuleSurvey
+{
+    public enum CirculationHotWaterAvailableTypes
+    {
+        NotAvailable,
+        Available
+    }
+}

@@ -1,0 +1,10 @@
+namespace Prideno.Source.Controls.ModuleSurvey
+{
+    public enum HeatingControlTypes
+    {
+        None,
+        ThermostaticValve,
+        AtmosphericConditionControlled,
+        NightSetback
+    }
+}

@@ -1,0 +1,9 @@
+namespace Prideno.Source.Controls.ModuleSurvey
+{
+    public enum HouseTypes
+    {
+        None,
+        SingleFamilyHouse,
+        MultiFamilyHouse
+    }
+}

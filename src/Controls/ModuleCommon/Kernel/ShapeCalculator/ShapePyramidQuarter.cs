@@ -48,7 +48,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator
       {
         new SidePropertyInfo(0, SidePropertyX.Index1.Index),
         new SidePropertyInfo(surfaceSlantedX, SidePropertyX.Index2.Index),
-        new SidePropertyInfo(0, SidePropertyY.Index2.Index),
+        new SidePropertyInfo(0, SidePropertyY.Index1.Index),
         new SidePropertyInfo(surfaceSlantedY, SidePropertyY.Index2.Index)
       };
       return result;

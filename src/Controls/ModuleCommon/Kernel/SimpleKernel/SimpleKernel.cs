@@ -315,6 +315,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
                 kernelData.paybackCostsInsulationRoof * (geometryData.isInThermalHullLoft ? geometryData.surfaceRoofTotal : 0) +
                 kernelData.paybackCostsInsulationSlabTop * (!geometryData.isInThermalHullLoft ? geometryData.areaFloorNetto : 0) +
                 kernelData.paybackCostsInsulationBottom * (!geometryData.isInThermalHullBase ? geometryData.areaFloorNetto : 0) +
+                kernelData.paybackCostsInsulationBottomPlate * (geometryData.isInThermalHullBase ? geometryData.areaFloorNetto : 0) +
                 kernelData.paybackCostsWindowsSouth * geometryData.surfaceWindowsSouth +
                 kernelData.paybackCostsWindowsNorth * geometryData.surfaceWindowsNorth +
                 kernelData.paybackCostsWindowsWest * geometryData.surfaceWindowsWest +
@@ -503,7 +504,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
             kernelData.curDewPointData.widthInsulation = kernelData.thicknessInsulationWall;
             kernelData.curDewPointData.tccWallTotal = kernelData.tccCurWall;
             kernelData.curDewPointData.tccWallOnly = kernelData.tccCurWallOnly;
-            kernelData.curDewPointData.tccInsulationOnly = kernelData.tccInsulationWallOnly; 
+            kernelData.curDewPointData.tccInsulationOnly = kernelData.tccCurInsulationWallOnly; 
         }
 
         private void CalculateBalanceCharacteristics()

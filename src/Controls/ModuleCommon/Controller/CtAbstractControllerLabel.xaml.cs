@@ -10,16 +10,16 @@ namespace Prideno.Source.Controls.ModuleCommon.Controller
         //#################################################################################################################################################
         //Dependency properties
         //#################################################################################################################################################
-        public static readonly DependencyProperty LabelNormalProperty = DependencyProperty.Register("LabelNormalProperty", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata(string.Empty, new PropertyChangedCallback(OnLabelNormalChanged)));
+        public static readonly DependencyProperty LabelNormalProperty = DependencyProperty.Register("LabelNormal", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata(string.Empty, new PropertyChangedCallback(OnLabelNormalChanged)));
         /// <summary>
         /// The defaults of the two bracket properties below match the Content set in the XAML. The
         /// changed callback does not run for a default value, so if the two differ, the XAML text
         /// is what shows.
         /// </summary>
-        public static readonly DependencyProperty LabelSubscriptProperty = DependencyProperty.Register("LabelSubscriptProperty", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata(string.Empty, new PropertyChangedCallback(OnLabelSubscriptChanged)));
-        public static readonly DependencyProperty LabelUnitProperty = DependencyProperty.Register("LabelUnitProperty", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata(string.Empty, new PropertyChangedCallback(OnLabelUnitChanged)));
-        public static readonly DependencyProperty LabelBorderLeftProperty = DependencyProperty.Register("LabelBorderLeftProperty", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata("®", new PropertyChangedCallback(OnLabelBorderLeftChanged)));
-        public static readonly DependencyProperty LabelBorderRightProperty = DependencyProperty.Register("LabelBorderRightProperty", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata("¬", new PropertyChangedCallback(OnLabelBorderRightChanged)));
+        public static readonly DependencyProperty LabelSubscriptProperty = DependencyProperty.Register("LabelSubscript", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata(string.Empty, new PropertyChangedCallback(OnLabelSubscriptChanged)));
+        public static readonly DependencyProperty LabelUnitProperty = DependencyProperty.Register("LabelUnit", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata(string.Empty, new PropertyChangedCallback(OnLabelUnitChanged)));
+        public static readonly DependencyProperty LabelBorderLeftProperty = DependencyProperty.Register("LabelBorderLeft", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata("®", new PropertyChangedCallback(OnLabelBorderLeftChanged)));
+        public static readonly DependencyProperty LabelBorderRightProperty = DependencyProperty.Register("LabelBorderRight", typeof(string), typeof(CtAbstractControllerLabel), new FrameworkPropertyMetadata("¬", new PropertyChangedCallback(OnLabelBorderRightChanged)));
 
         //#################################################################################################################################################
         //Ctor

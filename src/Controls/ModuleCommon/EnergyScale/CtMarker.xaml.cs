@@ -15,7 +15,7 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyScale
         /// Defaults apply without calling the callbacks, which run only on change. The inner border
         /// and label keep their XAML look until a value is set.
         /// </summary>
-        public static readonly DependencyProperty MarkerBrushProperty = DependencyProperty.Register("ControllerBorderBrush", typeof(System.Windows.Media.Brush), typeof(CtMarker), new FrameworkPropertyMetadata(System.Windows.Media.Brushes.Black, new PropertyChangedCallback(OnMarkerBrushChanged)));
+        public static readonly DependencyProperty MarkerBrushProperty = DependencyProperty.Register("MarkerBrush", typeof(System.Windows.Media.Brush), typeof(CtMarker), new FrameworkPropertyMetadata(System.Windows.Media.Brushes.Black, new PropertyChangedCallback(OnMarkerBrushChanged)));
         public static readonly DependencyProperty MarkerBackgroundProperty = DependencyProperty.Register("MarkerBackground", typeof(System.Windows.Media.Brush), typeof(CtMarker), new FrameworkPropertyMetadata(System.Windows.Media.Brushes.White, new PropertyChangedCallback(OnMarkerBackgroundChanged)));
         public static readonly DependencyProperty MarkerForegroundProperty = DependencyProperty.Register("MarkerForeground", typeof(System.Windows.Media.Brush), typeof(CtMarker), new FrameworkPropertyMetadata(System.Windows.Media.Brushes.Black, new PropertyChangedCallback(OnMarkerForegroundChanged)));
         public static readonly DependencyProperty MarkerFontWeightProperty = DependencyProperty.Register("MarkerFontWeight", typeof(System.Windows.FontWeight), typeof(CtMarker), new FrameworkPropertyMetadata(FontWeights.Normal, new PropertyChangedCallback(OnMarkerFontWeightChanged)));

@@ -35,7 +35,7 @@ namespace Prideno.Source.Controls.ModuleSimulation
             return GetKernelData().tccCurWall;
         }
 
-        protected override Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel.SimulationDataUseTypes GetSimulationDataUse()
+        protected override SimulationDataUseTypes GetSimulationDataUse()
         {
             return SimulationDataUseTypes.WallOnly;
         }

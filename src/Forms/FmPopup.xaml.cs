@@ -57,6 +57,7 @@ namespace Prideno.Source.Forms
         {
             e.Handled = true;
             OnOkClick();
+            Close();
         }
 
         #endregion

@@ -5,20 +5,8 @@ using Prideno.Source.Controls.ModuleSurvey.Baukarceller;
 
 namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
 {
-    public class CtHouseLayoutFormR : CtHouseLayoutFormAbstract, System.Windows.Markup.IComponentConnector
+    public partial class CtHouseLayoutFormR : CtHouseLayoutFormAbstract
     {
-        /// <summary>
-        /// XAML generated code
-        /// </summary>
-        internal System.Windows.Controls.Grid gdWalls;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId00;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId01;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId02;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId03;
-        internal System.Windows.Shapes.Polyline plGableA;
-        internal System.Windows.Shapes.Polyline plGableB;
-        private bool _contentLoaded;
-
         /// <summary>
         /// Initializes a new instance of the <see cref="CtHouseLayoutFormR"/> class.
         /// </summary>
@@ -47,17 +35,17 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
             return new CtWall[] { this.wallId00, this.wallId03, this.wallId01, this.wallId02 };
         }
 
-        public override CtWall[] GetWallsByNormalizedPointOfCompass(Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.AbstractShape.PointsOfCompass pointOfCompass)
+        public override CtWall[] GetWallsByNormalizedPointOfCompass(PointsOfCompass pointOfCompass)
         {
             switch (pointOfCompass)
             {
-                case Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.AbstractShape.PointsOfCompass.North:
+                case PointsOfCompass.North:
                     return new CtWall[] { this.wallId00 };
-                case Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.AbstractShape.PointsOfCompass.South:
+                case PointsOfCompass.South:
                     return new CtWall[] { this.wallId01 };
-                case Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.AbstractShape.PointsOfCompass.West:
+                case PointsOfCompass.West:
                     return new CtWall[] { this.wallId02 };
-                case Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.AbstractShape.PointsOfCompass.East:
+                case PointsOfCompass.East:
                     return new CtWall[] { this.wallId03 };
                 default:
                     return new CtWall[] { };
@@ -155,7 +143,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
             }
             double zDeltaOfFloor = Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.AbstractShape.DiffOrZero(floorHeight, jambWallHeight + Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.AbstractShape.NettoValue);
             var x_cuboidOfBase = new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0)),
-                                                                              new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3)), jambWallHeight) { xT = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1) };
+                                                                              new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3)), jambWallHeight) { xT = 1 };
             double[] dormLengths = null;
             int[] dormNumbers = null;
             switch (roofStyle)
@@ -174,7 +162,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
                             dormerNumbers = dormNumbers;
                         }
                         var x_cuboidTriangle4 = new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeTriboid(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0)),
-                                                                                              new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3, false)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 0, 1, 2, 3 })) { xB = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1) };
+                                                                                              new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3, false)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 0, 1, 2, 3 })) { xB = 1 };
                         x_cuboidTriangle4.DeltaZ = jambWallHeight + x_cuboidTriangle4.Z - floorHeight;
                         loftShapes.add(x_cuboidOfBase).add(x_cuboidTriangle4);
                         goto case RoofStyles.FlatRoof;
@@ -188,7 +176,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
                             dormerNumbers = dormNumbers;
                         }
                         var x_cuboidTriangle3 = new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeTriboid(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3)),
-                                                                                              new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 3, 0, 1, 2 })) { xB = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1) };
+                                                                                              new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 3, 0, 1, 2 })) { xB = 1 };
                         x_cuboidTriangle3.DeltaZ = jambWallHeight + x_cuboidTriangle3.Z - floorHeight;
                         loftShapes.add(x_cuboidOfBase).add(x_cuboidTriangle3);
                         goto case RoofStyles.FlatRoof;
@@ -205,14 +193,14 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
                             }
                             double xDelta = CtHouseLayoutFormAbstract.CalculateHalfPyramidYSize(sides[1], sides[0] / 2.0);
                             var x_cuboidHalfPyramid2 = new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeTriboid(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3, false)),
-                                                                                                  new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0] - xDelta, new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { -1, 0, -1, 2 })) { xB = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1) };
+                                                                                                  new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0] - xDelta, new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { -1, 0, -1, 2 })) { xB = 1 };
                             x_cuboidHalfPyramid2.DeltaZ = jambWallHeight + x_cuboidHalfPyramid2.Z - floorHeight;
                             double xAlpha = Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeQuoin.getAlpha(xDelta, x_cuboidHalfPyramid2.Z);
                             loftShapes.add(x_cuboidOfBase).add(x_cuboidHalfPyramid2).add(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapePyramidHalf(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false)),
                                                                                                                                                                                                                                                                                                                                            new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(xDelta, new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false)), x_cuboidHalfPyramid2.Z, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, xAlpha,
-                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                    new int[] { -1, -1, 1, -1 })) { xB = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1), DeltaZ = x_cuboidHalfPyramid2.DeltaZ }).add(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapePyramidHalf(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3, false)),
+                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                    new int[] { -1, -1, 1, -1 })) { xB = 1, DeltaZ = x_cuboidHalfPyramid2.DeltaZ }).add(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapePyramidHalf(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3, false)),
                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                              new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(xDelta, new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0, false)), x_cuboidHalfPyramid2.Z, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, xAlpha,
-                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                            new int[] { -1, -1, 3, -1 })) { xB = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1), DeltaZ = x_cuboidHalfPyramid2.DeltaZ });
+                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                                            new int[] { -1, -1, 3, -1 })) { xB = 1, DeltaZ = x_cuboidHalfPyramid2.DeltaZ });
                             goto case RoofStyles.FlatRoof;
                         }
                         throw new ArgumentOutOfRangeException("Invalid gable type (" + gableType + ")");
@@ -228,7 +216,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
                                 dormerNumbers = dormNumbers;
                             }
                             var x_cuboidFlatTilted_a = new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeQuoin(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3)),
-                                                                                                   new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 1, 2, 3, 0 })) { xB = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1) };
+                                                                                                   new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 1, 2, 3, 0 })) { xB = 1 };
                             x_cuboidFlatTilted_a.DeltaZ = jambWallHeight + x_cuboidFlatTilted_a.Z - floorHeight;
                             loftShapes.add(x_cuboidOfBase).add(x_cuboidFlatTilted_a);
                             goto case RoofStyles.FlatRoof;
@@ -240,7 +228,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
                                 dormerNumbers = dormNumbers;
                             }
                             var x_cuboidFlatTilted_b = new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeQuoin(new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[0], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(2), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(0)),
-                                                                                                   new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 0, 1, 2, 3 })) { xB = (Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.ShapeCuboid.TopWallStyles)(1) };
+                                                                                                   new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideProperty(sides[1], new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(1, false), new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.SideAttr(3)), roofPitch, CtHouseLayoutFormAbstract.CreateDormerInfoList(dormerLengths, dormerNumbers, zDeltaOfFloor, roofPitch, new int[] { 0, 1, 2, 3 })) { xB = 1 };
                             x_cuboidFlatTilted_b.DeltaZ = jambWallHeight + x_cuboidFlatTilted_b.Z - floorHeight;
                             loftShapes.add(x_cuboidOfBase).add(x_cuboidFlatTilted_b);
                             goto case RoofStyles.FlatRoof;
@@ -254,54 +242,6 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
                     return (new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.GeometryCalculator(baseShapes, bodyShapes, loftShapes, HouseLayoutTypes.FormR + " ," + roofStyle + ", " + gableType));
             }
             throw new ArgumentOutOfRangeException("Invalid roof style (" + roofStyle + ")");
-        }
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/ecoVisor;component/source/controls/modulesurvey/houselayout/cthouselayoutformr.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.gdWalls = ((System.Windows.Controls.Grid)(target));
-                    return;
-                case 2:
-                    this.wallId00 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 3:
-                    this.wallId01 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 4:
-                    this.wallId02 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 5:
-                    this.wallId03 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 6:
-                    this.plGableA = ((System.Windows.Shapes.Polyline)(target));
-                    return;
-                case 7:
-                    this.plGableB = ((System.Windows.Shapes.Polyline)(target));
-                    return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

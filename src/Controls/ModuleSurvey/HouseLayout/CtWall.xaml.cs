@@ -75,7 +75,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
         private static void OnWallIsGlowingChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
             // This runs only on an actual change, so a wall left at the false default keeps the
-            // XAML border with no background rather than grey.
+            // XAML border background.
             if (source == null)
                 return;
 

@@ -398,7 +398,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
             QuestionBasementArea questionBasementArea = (QuestionBasementArea)surveyData.FindQuestionDataByType(typeof(QuestionBasementArea));
             QuestionLivingAreas questionLivingAreas = (QuestionLivingAreas)surveyData.FindQuestionDataByType(typeof(QuestionLivingAreas));
 
-            if (questionBasementArea.BasementAvailable == BasementAvailableTypes.NotSelected)
+            if (questionBasementArea.BasementAvailable == BasementAvailableTypes.NotApplicable)
             {
                 return BasementInsulationReferenceTypes.None;
             }
@@ -572,7 +572,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
         /// </summary>
         private void CreateQuestion(CtAbstractQuestion question)
         {
-            CtQuestionContainer inpQuestionContainer = new CtQuestionContainer(this, question, QuestionContainerTypes.Input);
+            CtQuestionContainer inpQuestionContainer = new CtQuestionContainer(this, question, QuestionContainerTypes.Survey);
             CtQuestionContainer navigationQuestionContainer = new CtQuestionContainer(this, question, QuestionContainerTypes.Navigation);
 
             QuestionControls.Add(question);

@@ -190,7 +190,6 @@ namespace Prideno.Source.Controls.ModuleSurvey {
       this.tbInputField_GotFocus(sender, m_lenInputFields);
     }
     private void tbCount_GotFocus(object sender, RoutedEventArgs e) {
-      // These focus handlers are not wired in the XAML shown here.
       this.tbInputField_GotFocus(sender, m_cntInputFields);
     }
     private void lbDirection_MouseUp(object sender, MouseButtonEventArgs e) {
@@ -215,7 +214,7 @@ namespace Prideno.Source.Controls.ModuleSurvey {
       };
 
       // get layout
-      CtHouseLayout house = this.ctHouseLayoutOrientation.GetCurrentHouseLayout();
+      CtHouseLayoutFormAbstract house = this.ctHouseLayoutOrientation.GetCurrentHouseLayout();
 
       // Goes through the sides in South, West, North, East order, the same order as
       // m_lenInputFields. The first side whose walls include the sender wins.
@@ -280,7 +279,7 @@ namespace Prideno.Source.Controls.ModuleSurvey {
       double[] wallDimensions = qwd.GetWallDimensions();
 
       // get layout
-      CtHouseLayout house = this.ctHouseLayoutOrientation.GetCurrentHouseLayout();
+      CtHouseLayoutFormAbstract house = this.ctHouseLayoutOrientation.GetCurrentHouseLayout();
       CtWall[] walls = house.GetWalls();
 
       // calculate surface length  

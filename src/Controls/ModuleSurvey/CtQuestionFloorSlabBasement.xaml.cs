@@ -18,7 +18,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
             InitializeComponent();
             // This must run after InitializeComponent, when ctMaterialSelection exists. The year
             // is captured now and refreshed by the handler below.
-            this.ctMaterialSelection.Initialize(YearOfConstruction, Prideno.Source.Data.Catalog.PartTypes.FloorSlabBasementTypes, Prideno.Source.Data.Catalog.PartTypes.PartFloorSlabBasementTypes, (QuestionData as MaterialSelectionData));
+            this.ctMaterialSelection.Initialize(YearOfConstruction, PartTypes.FloorSlabBasementTypes, PartTypes.PartFloorSlabBasementTypes, (QuestionData as MaterialSelectionData));
             this.ctMaterialSelection.paPartAssembler.AssemblerRotation = -90;
             // The basement slab is the only one of these controls that swaps inner and outer
             // layers, so the assembled layer order is reversed compared with the slab top.

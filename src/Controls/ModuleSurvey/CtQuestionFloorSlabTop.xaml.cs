@@ -18,7 +18,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
             // This must come after InitializeComponent, because ctMaterialSelection only exists
             // once the XAML has loaded. The year is read once here, and later changes arrive
             // through the handler below.
-            this.ctMaterialSelection.Initialize(YearOfConstruction, Prideno.Source.Data.Catalog.PartTypes.FloorSlabTopTypes, Prideno.Source.Data.Catalog.PartTypes.PartFloorSlabTopTypes, (QuestionData as MaterialSelectionData));
+            this.ctMaterialSelection.Initialize(YearOfConstruction, PartTypes.FloorSlabTopTypes, PartTypes.PartFloorSlabTopTypes, (QuestionData as MaterialSelectionData));
             this.ctMaterialSelection.paPartAssembler.AssemblerRotation = -90;
             // Unlike the basement slab, the inner and outer layers are not swapped here.
             this.ctMaterialSelection.paPartAssembler.SwitchInnerOuter = false;

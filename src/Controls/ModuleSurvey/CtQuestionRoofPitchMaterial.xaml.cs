@@ -17,7 +17,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
             InitializeComponent();
             // This depends on InitializeComponent having created ctMaterialSelection. The initial
             // year filter is applied here.
-            this.ctMaterialSelection.Initialize(YearOfConstruction, Prideno.Source.Data.Catalog.PartTypes.RoofPitchMaterialTypes, Prideno.Source.Data.Catalog.PartTypes.PartRoofPitchMaterialTypes, (QuestionData as MaterialSelectionData));
+            this.ctMaterialSelection.Initialize(YearOfConstruction, PartTypes.RoofPitchMaterialTypes, PartTypes.PartRoofPitchMaterialTypes, (QuestionData as MaterialSelectionData));
             this.ctMaterialSelection.paPartAssembler.AssemblerRotation = -90;
             // The layer order is kept as is, as with the slab top.
             this.ctMaterialSelection.paPartAssembler.SwitchInnerOuter = false;

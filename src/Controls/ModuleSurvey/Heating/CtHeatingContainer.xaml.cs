@@ -47,7 +47,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating {
         /// </summary>
         public CtHeatingContainer(CtControllerHeatingDevice controller, List<HeatingData> heatingData, QuestionHeatingOverviewRowData heatingOverviewRowData,
                                     HeatingTypes heatingType, string devicesOverview, string deviceDescription, string devicesDescription)
-            : this(null, heatingData, heatingOverviewRowData, heatingType, deviceDescription, devicesDescription, null) {
+            : this((CtAbstractQuestion)null, heatingData, heatingOverviewRowData, heatingType, deviceDescription, devicesDescription, null) {
 
             this.m_controller = controller;
 

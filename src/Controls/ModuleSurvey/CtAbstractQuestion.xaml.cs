@@ -158,8 +158,10 @@ namespace Prideno.Source.Controls.ModuleSurvey
           // The enum value is carried as the ConverterParameter of the IsChecked binding.
           return ((string)bindingExpression.ParentBinding.ConverterParameter);
         }
+        if (button.Tag is string) return ((string)button.Tag);
       }
-      // Returned when the sender is not a radio button or has no IsChecked binding.
+      // Returned when the sender is not a radio button or has neither an IsChecked binding nor a
+      // Tag.
       return (Utility.Converter.EnumBooleanConverter.NONE);
     }
      

@@ -48,7 +48,7 @@ namespace Prideno.Source.Controls.ModuleSurvey {
 
     #region HelperFunctions
     /// <summary>
-    /// enumValue is a radio button Tag ("Yes" or "No") and must match a
+    /// enumValue is a radio button Tag ("Included" or "NotIncluded") and must match a
     /// ConsumptionHotWaterIncludedTypes name, or Enum.Parse throws.
     /// </summary>
     protected override void HandleRadioButtonA_Click(string enumValue) {

@@ -334,9 +334,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
       set
       {
         this.m_surfaceWindowSouthWindowType = PartsCatalog.GetInstance().GetByPartTypeAndPartId(PartTypes.WindowTypes, value).Key;
-        // The change is raised under the string property's name, not the Id name. Bindings on the
-        // Id then depend on how the base class handles property notification.
-        this.OnPropertyChanged("SurfaceWindowSouthWindowType");
+        this.OnPropertyChanged("SurfaceWindowSouthWindowTypeId");
       }
     }
     public string SurfaceWindowSouthWindowType
@@ -362,7 +360,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
       set
       {
         this.m_surfaceWindowNorthWindowType = PartsCatalog.GetInstance().GetByPartTypeAndPartId(PartTypes.WindowTypes, value).Key;
-        this.OnPropertyChanged("SurfaceWindowNorthWindowType");
+        this.OnPropertyChanged("SurfaceWindowNorthWindowTypeId");
       }
     }
     public string SurfaceWindowNorthWindowType
@@ -388,7 +386,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
       set
       {
         this.m_surfaceWindowWestWindowType = PartsCatalog.GetInstance().GetByPartTypeAndPartId(PartTypes.WindowTypes, value).Key;
-        this.OnPropertyChanged("SurfaceWindowWestWindowType");
+        this.OnPropertyChanged("SurfaceWindowWestWindowTypeId");
       }
     }
     public string SurfaceWindowWestWindowType
@@ -414,7 +412,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
       set
       {
         this.m_surfaceWindowEastWindowType = PartsCatalog.GetInstance().GetByPartTypeAndPartId(PartTypes.WindowTypes, value).Key;
-        this.OnPropertyChanged("SurfaceWindowEastWindowType");
+        this.OnPropertyChanged("SurfaceWindowEastWindowTypeId");
       }
     }
     public string SurfaceWindowEastWindowType

@@ -4,20 +4,8 @@ using System.Windows.Shapes;
 
 namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
 {
-    public class CtHouseLayoutFormR : CtHouseLayoutFormAbstract, System.Windows.Markup.IComponentConnector
+    public partial class CtHouseLayoutFormR : CtHouseLayoutFormAbstract
     {
-        /// <summary>
-        /// XAML generated code
-        /// </summary>
-        internal System.Windows.Controls.Grid gdWalls;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId00;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId01;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId02;
-        internal Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall wallId03;
-        internal System.Windows.Shapes.Polyline plGableA;
-        internal System.Windows.Shapes.Polyline plGableB;
-        private bool _contentLoaded;
-
         /// <summary>
         /// Initializes a new instance of the <see cref="CtHouseLayoutFormR"/> class.
         /// </summary>
@@ -253,54 +241,6 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
                     return (new Prideno.Source.Controls.ModuleCommon.Kernel.ShapeCalculator.GeometryCalculator(baseShapes, bodyShapes, loftShapes, HouseLayoutTypes.FormR + " ," + roofStyle + ", " + gableType));
             }
             throw new ArgumentOutOfRangeException("Invalid roof style (" + roofStyle + ")");
-        }
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/ecoVisor;component/source/controls/modulesurvey/houselayout/cthouselayoutformr.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.gdWalls = ((System.Windows.Controls.Grid)(target));
-                    return;
-                case 2:
-                    this.wallId00 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 3:
-                    this.wallId01 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 4:
-                    this.wallId02 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 5:
-                    this.wallId03 = ((Prideno.Source.Controls.ModuleSurvey.HouseLayout.CtWall)(target));
-                    return;
-                case 6:
-                    this.plGableA = ((System.Windows.Shapes.Polyline)(target));
-                    return;
-                case 7:
-                    this.plGableB = ((System.Windows.Shapes.Polyline)(target));
-                    return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

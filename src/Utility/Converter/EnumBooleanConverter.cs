@@ -6,7 +6,8 @@ namespace Prideno.Source.Utility.Converter
 {
     /// <summary>
     /// EnumBooleanConverter: binds a radio button's IsChecked to an enum property; the
-    /// ConverterParameter holds the member name the button stands for.
+    /// ConverterParameter holds the member name the button stands for. A check box names the
+    /// member for its unchecked state after a '|', e.g. "Available|NotAvailable".
     /// </summary>
     public class EnumBooleanConverter : IValueConverter
     {
@@ -17,16 +18,18 @@ namespace Prideno.Source.Utility.Converter
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value != null && value.ToString() == parameter as string;
+            return value != null && value.ToString() == ((string)parameter).Split('|')[0];
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (true.Equals(value) && parameter is string)
+            string[] names = ((string)parameter).Split('|');
+            if (true.Equals(value))
             {
-                return Enum.Parse(targetType, (string)parameter);
+                return Enum.Parse(targetType, names[0]);
             }
-            return Binding.DoNothing;
+            // An unchecked radio button leaves the value to the one that is checked.
+            return names.Length > 1 ? Enum.Parse(targetType, names[1]) : Binding.DoNothing;
         }
     }
 }

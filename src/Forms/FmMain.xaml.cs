@@ -74,8 +74,8 @@ namespace Prideno.Source.Forms
           ctModuleSimulation.IsSurveyChanged = true;
           HandleModuleButtonState();
           // btSave.IsEnabled doubles as the unsaved-changes flag. Only a "SurveyHasChanged"
-          // notification turns it on; any other survey notification turns it off.
-          HandleProjectSaveButtonState(e.PropertyName == "SurveyHasChanged");
+          // notification turns it on; new, load and save turn it off.
+          if (e.PropertyName == "SurveyHasChanged") HandleProjectSaveButtonState(true);
         };
       ctModuleCertificate.PropertyChanged += (sender, e) =>
         {
@@ -84,8 +84,8 @@ namespace Prideno.Source.Forms
       ctModuleSimulation.PropertyChanged += (sender, e) =>
         {
           HandleModuleButtonState();
-          // Only "SimulationHasChanged" enables save; other simulation notifications disable it.
-          HandleProjectSaveButtonState(e.PropertyName == "SimulationHasChanged");
+          // Only "SimulationHasChanged" enables save; other simulation notifications leave it.
+          if (e.PropertyName == "SimulationHasChanged") HandleProjectSaveButtonState(true);
         };
 
       // restore last scaling

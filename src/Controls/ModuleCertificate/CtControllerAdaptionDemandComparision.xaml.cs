@@ -32,8 +32,8 @@ namespace Prideno.Source.Controls.ModuleCertificate
         private double m_dailyTempFigureFromEnEV;
 
         /// <summary>
-        /// Matches IsChecked="True" on the EnEV inner-heat-source button in the XAML, so field and
-        /// UI agree before any setter runs.
+        /// The EnEV inner-heat-source button is checked from this value after InitializeComponent,
+        /// so field and UI agree before any setter runs.
         /// </summary>
         private bool m_isInnerHeatSourceEnEV = true;
 
@@ -44,6 +44,7 @@ namespace Prideno.Source.Controls.ModuleCertificate
         public CtControllerAdaptionDemandComparision()
         {
             this.InitializeComponent();
+            this.SetIsInnerHeatSourceEnEVNoTrigger(m_isInnerHeatSourceEnEV);
 
             this.ControllerBorderBrush = CustomColors.Controller1Border;
             this.ControllerHeaderBackground = CustomColors.Controller1Header;

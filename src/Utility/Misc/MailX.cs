@@ -128,12 +128,9 @@ namespace Prideno.Source.Utility.Misc
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("mailto:" + mailMessage.To);
-                sb.Append("&subject=" + StringX.FormatMailToArgument(mailMessage.Subject));
+                sb.Append("?subject=" + StringX.FormatMailToArgument(mailMessage.Subject));
                 sb.Append("&body=" + StringX.FormatMailToArgument(mailMessage.Body));
                 sb.Append("&attachment=" + StringX.FormatMailToArgument(attachmentFileName));
-
-                foreach (Attachment att in mailMessage.Attachments)
-                    sb.Append(att.ToString());
 
                 // Hands the mailto URI to the shell, which opens the default mail program. True
                 // only means it launched, not that anything was sent.

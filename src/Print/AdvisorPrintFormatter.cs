@@ -159,7 +159,7 @@ namespace Prideno.Source.Print
             ct.tbSlabBasementTcc.Text = StringX.FormatDF2(m_base.CurTccBasementTotal);
             ct.tbRoofArea.Text = StringX.FormatTDF2(geometry.surfaceRoofTotal) + " m²";
             ct.tbRoofTcc.Text = StringX.FormatDF2(m_base.CurTccRoofTotal);
-            ct.rnCurRequiredHeating.Text = StringX.FormatTDF2(m_base.CurRequiredHeatingPower) + " kW";
+            ct.rnCurRequiredHeating.Text = StringX.FormatTDF2(m_base.CurRequiredHeatingPower / 1000.0) + " kW";
 
             // One row per heating type, showing its first device.
             TextBlock[][] heatingRows = new TextBlock[][]
@@ -237,7 +237,7 @@ namespace Prideno.Source.Print
             SetBar(ct.bcOptDemandPercent, all);
 
             SetComparison(ct.rnDemandCurHeatingPower, ct.rnDemandOptHeatingPower, ct.rnSavingAbsHeatingPower, ct.rnSavingPerHeatingPower,
-                m_base.CurRequiredHeatingPower, all.CurRequiredHeatingPower);
+                m_base.CurRequiredHeatingPower / 1000.0, all.CurRequiredHeatingPower / 1000.0);
             SetComparison(ct.rnDemandCurDemandPerYear, ct.rnDemandOptDemandPerYear, ct.rnSavingAbsDemandPerYear, ct.rnSavingPerDemandPerYear,
                 m_base.CurEnergyDemandTotal * area, all.CurEnergyDemandTotal * area);
             SetComparison(ct.rnDemandCurCostsPerYear, ct.rnDemandOptCostsPerYear, ct.rnSavingAbsCostsPerYear, ct.rnSavingPerCostsPerYear,

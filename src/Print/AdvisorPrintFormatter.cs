@@ -59,6 +59,7 @@ namespace Prideno.Source.Print
                 case 2:
                     CtAdvisorPageRatingA ratingA = new CtAdvisorPageRatingA();
                     ratingA.ctEnergyScale.SetEnergyDemandTotal(m_base.RefEnergyDemandTotal, m_base.CurEnergyDemandTotal, m_opt[SimulationDataUseTypes.All].CurEnergyDemandTotal, CtMarkersWorker.AnimationTypes.None);
+                    ratingA.ctEnergyScale.SetEnergyDemandPrimary(m_base.RefEnergyDemandPrimary, m_base.CurEnergyDemandPrimary, m_opt[SimulationDataUseTypes.All].CurEnergyDemandPrimary, CtMarkersWorker.AnimationTypes.None);
                     uc = ratingA; footer = ratingA.ctPageFooter;
                     break;
                 case 3:
@@ -248,6 +249,7 @@ namespace Prideno.Source.Print
             ct.rnTotalPaybackTime.Text = StringX.FormatTDF0(new PaybackCalculator(m_base.CurPaybackCosts, all.CurPaybackCosts).CalculateNumberOfYears());
 
             ct.ctEnergyScale.SetEnergyDemandTotal(m_base.RefEnergyDemandTotal, m_base.CurEnergyDemandTotal, all.CurEnergyDemandTotal, CtMarkersWorker.AnimationTypes.None);
+            ct.ctEnergyScale.SetEnergyDemandPrimary(m_base.RefEnergyDemandPrimary, m_base.CurEnergyDemandPrimary, all.CurEnergyDemandPrimary, CtMarkersWorker.AnimationTypes.None);
 
             ct.rnCurEnergyConsumptionAbs.Text = StringX.FormatTDF0(m_base.CurEnergyDemandTotal * area);
             ct.rnCurEnergyConsumption.Text = StringX.FormatTDF2(m_base.CurEnergyDemandTotal);

@@ -204,21 +204,21 @@ namespace Prideno.Source.Print
                 EnergySourceItem energySource = EnergySource.GetInstance().GetByEnergySourceType(usedEnergySources[row]);
                 consumptionRows[row][0].Text = energySource.Description;
                 consumptionRows[row][1].Text = energySource.Unit;
-                consumptionRows[row][2].Text = StringX.FormatTDF0(GetAverageConsumption(qConsumption, usedEnergySources[row]));
+                consumptionRows[row][2].Text = StringX.FormatTDF0(GetAverageConsumption(m_base.DeclaredEnergyDemand, usedEnergySources[row]));
             }
         }
 
-        private static double GetAverageConsumption(QuestionConsumptionEnergy qConsumption, EnergySourceTypes energySourceType)
+        private static double GetAverageConsumption(DeclaredEnergyCosumptionData declared, EnergySourceTypes energySourceType)
         {
             switch (energySourceType)
             {
-                case EnergySourceTypes.Oil: return qConsumption.GetAverageConsumptionOil();
-                case EnergySourceTypes.Gas: return qConsumption.GetAverageConsumptionGas();
-                case EnergySourceTypes.LiquidGas: return qConsumption.GetAverageConsumptionLiquidGas();
-                case EnergySourceTypes.Wood: return qConsumption.GetAverageConsumptionWood();
-                case EnergySourceTypes.BrownCoal: return qConsumption.GetAverageConsumptionBrownCoal();
-                case EnergySourceTypes.Electricity: return qConsumption.GetAverageConsumptionElectricity();
-                case EnergySourceTypes.Fernwaerme: return qConsumption.GetAverageConsumptionFernwaerme();
+                case EnergySourceTypes.Oil: return declared.unitOil;
+                case EnergySourceTypes.Gas: return declared.unitGas;
+                case EnergySourceTypes.LiquidGas: return declared.unitLiquidGas;
+                case EnergySourceTypes.Wood: return declared.unitWood;
+                case EnergySourceTypes.BrownCoal: return declared.unitBrownCoal;
+                case EnergySourceTypes.Electricity: return declared.unitElectricity;
+                case EnergySourceTypes.Fernwaerme: return declared.unitFernwaerme;
             }
             return 0;
         }

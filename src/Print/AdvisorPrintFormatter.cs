@@ -165,10 +165,10 @@ namespace Prideno.Source.Print
             // One row per heating type, showing its first device.
             TextBlock[][] heatingRows = new TextBlock[][]
             {
-                new TextBlock[] { ct.tbHeating1, ct.tbHeating1EnergySource, ct.tbHeating1Count, ct.tbHeating1YearOfConstruction, ct.tbHeating1Power, ct.tbHeating1Coverage, ct.tbHeating1HotWaterCoverage },
-                new TextBlock[] { ct.tbHeating2, ct.tbHeating2EnergySource, ct.tbHeating2Count, ct.tbHeating2YearOfConstruction, ct.tbHeating2Power, ct.tbHeating2Coverage, ct.tbHeating2HotWaterCoverage },
-                new TextBlock[] { ct.tbHeating3, ct.tbHeating3EnergySource, ct.tbHeating3Count, ct.tbHeating3YearOfConstruction, ct.tbHeating3Power, ct.tbHeating3Coverage, ct.tbHeating3HotWaterCoverage },
-                new TextBlock[] { ct.tbHeating4, ct.tbHeating4EnergySource, ct.tbHeating4Count, ct.tbHeating4YearOfConstruction, ct.tbHeating4Power, ct.tbHeating4Coverage, ct.tbHeating4HotWaterCoverage }
+                new TextBlock[] { ct.tbHeating1, ct.tbHeating1EnergySource, ct.tbHeating1Count, ct.tbHeating1YearOfConstruction, ct.tbHeating1Power, ct.tbHeating1Coverage, ct.tbHeating1HotWaterCoverage, ct.tbHeating1Efficency },
+                new TextBlock[] { ct.tbHeating2, ct.tbHeating2EnergySource, ct.tbHeating2Count, ct.tbHeating2YearOfConstruction, ct.tbHeating2Power, ct.tbHeating2Coverage, ct.tbHeating2HotWaterCoverage, ct.tbHeating2Efficency },
+                new TextBlock[] { ct.tbHeating3, ct.tbHeating3EnergySource, ct.tbHeating3Count, ct.tbHeating3YearOfConstruction, ct.tbHeating3Power, ct.tbHeating3Coverage, ct.tbHeating3HotWaterCoverage, ct.tbHeating3Efficency },
+                new TextBlock[] { ct.tbHeating4, ct.tbHeating4EnergySource, ct.tbHeating4Count, ct.tbHeating4YearOfConstruction, ct.tbHeating4Power, ct.tbHeating4Coverage, ct.tbHeating4HotWaterCoverage, ct.tbHeating4Efficency }
             };
             Type[] deviceQuestions = { typeof(QuestionHeatingDeviceCentral), typeof(QuestionHeatingDeviceCoveringOneFloor),
                                        typeof(QuestionHeatingDeviceSingleThermalHeat), typeof(QuestionHeatingDeviceSingleHotWater) };
@@ -187,16 +187,23 @@ namespace Prideno.Source.Print
                     labels[4].Text = StringX.FormatDF2(device.NominalPower) + " kW";
                     labels[5].Text = StringX.FormatDF0(rowData.percentageThermalHeat) + " %";
                     labels[6].Text = StringX.FormatDF0(rowData.percentageHotWater) + " %";
+                    // The kernel's generation efficiency of this device, from its catalog
+                    // specification: the heating side, or the hot water side of a device that
+                    // heats only water.
+                    HeatingSubsystemData subsystem = m_base.CurHeatingSystemData.subsystems.First(subsystemData => subsystemData.heatingType == (HeatingTypes)row);
+                    double efficiency = subsystem.thermalHeatData.percentageSupply > 0 ? subsystem.thermalHeatData.efficiencyGeneration : subsystem.hotWaterData.efficiencyGeneration;
+                    labels[7].Text = StringX.FormatDF0(efficiency * 100.0) + " %";
                 }
             }
 
-            // One row per energy source of the consumption question.
+            // One row per energy source of the consumption question; its demand per m² as on the
+            // certificate's table, zero where the kernel puts no demand on that source.
             TextBlock[][] consumptionRows = new TextBlock[][]
             {
-                new TextBlock[] { ct.tbConsumption1EnergySource, ct.tbConsumption1Unit, ct.tbConsumption1Average },
-                new TextBlock[] { ct.tbConsumption2EnergySource, ct.tbConsumption2Unit, ct.tbConsumption2Average },
-                new TextBlock[] { ct.tbConsumption3EnergySource, ct.tbConsumption3Unit, ct.tbConsumption3Average },
-                new TextBlock[] { ct.tbConsumption4EnergySource, ct.tbConsumption4Unit, ct.tbConsumption4Average }
+                new TextBlock[] { ct.tbConsumption1EnergySource, ct.tbConsumption1Unit, ct.tbConsumption1Average, ct.tbConsumption1Heating, ct.tbConsumption1HotWater, ct.tbConsumption1Electricity, ct.tbConsumption1Total },
+                new TextBlock[] { ct.tbConsumption2EnergySource, ct.tbConsumption2Unit, ct.tbConsumption2Average, ct.tbConsumption2Heating, ct.tbConsumption2HotWater, ct.tbConsumption2Electricity, ct.tbConsumption2Total },
+                new TextBlock[] { ct.tbConsumption3EnergySource, ct.tbConsumption3Unit, ct.tbConsumption3Average, ct.tbConsumption3Heating, ct.tbConsumption3HotWater, ct.tbConsumption3Electricity, ct.tbConsumption3Total },
+                new TextBlock[] { ct.tbConsumption4EnergySource, ct.tbConsumption4Unit, ct.tbConsumption4Average, ct.tbConsumption4Heating, ct.tbConsumption4HotWater, ct.tbConsumption4Electricity, ct.tbConsumption4Total }
             };
             EnergySourceTypes[] usedEnergySources = qConsumption.GetUsedConsumptionEnergySources();
             for (int row = 0; row < Math.Min(consumptionRows.Length, usedEnergySources.Length); row++)
@@ -205,7 +212,13 @@ namespace Prideno.Source.Print
                 consumptionRows[row][0].Text = energySource.Description;
                 consumptionRows[row][1].Text = energySource.Unit;
                 consumptionRows[row][2].Text = StringX.FormatTDF0(GetAverageConsumption(m_base.DeclaredEnergyDemand, usedEnergySources[row]));
+                EnergySourceDemand demand = m_base.CurEnergySourceDemands.FirstOrDefault(sourceDemand => sourceDemand.EnergySourceType == usedEnergySources[row]) ?? new EnergySourceDemand();
+                consumptionRows[row][3].Text = StringX.FormatTDF2(demand.EnergyDemandHeating);
+                consumptionRows[row][4].Text = StringX.FormatTDF2(demand.EnergyDemandHotWater);
+                consumptionRows[row][5].Text = StringX.FormatTDF2(demand.EnergyDemandAuxElectricity);
+                consumptionRows[row][6].Text = StringX.FormatTDF2(demand.EnergyDemandTotal + demand.EnergyDemandAuxElectricity);
             }
+            ct.tbConsumptionTotal.Text = StringX.FormatTDF2(m_base.DeclaredEnergyDemand.kwhaTotalSquareMeter) + " kWh/(m²a)";
         }
 
         private static double GetAverageConsumption(DeclaredEnergyCosumptionData declared, EnergySourceTypes energySourceType)

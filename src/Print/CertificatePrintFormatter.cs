@@ -127,6 +127,8 @@ namespace Prideno.Source.Print
 
                 ct.lbValBuildingAddressAndPart.Content = AddressBuildingPart;
 
+                ct.ctEnergyConsumptionCur.SetEnergyDemandLabels(ProjectData.CertificateData.DeclaredEnergyDemand.kwhaTotalSquareMeter);
+
                 // Page 3
                 uc = ct;
             }

@@ -88,6 +88,10 @@ namespace Prideno.Source.Controls.ModuleSimulation
                     this.CtModuleSimulation.SimulationData.CostsInsulationBottomPlate = costs;
                     this.CtModuleSimulation.SimulationData.ThicknessInsulationBottomPlate = width;
                     this.CtModuleSimulation.SimulationData.SelectedInsulationBottomPlate = selectedControlIndex;
+                    // Without a basement the floor is outside the thermal hull, where the kernel takes
+                    // it from the basement fields.
+                    this.CtModuleSimulation.SimulationData.TccBasementTotal = tccTotal;
+                    this.CtModuleSimulation.SimulationData.CostsInsulationBasement = costs;
                     break;
             }
         }

@@ -270,6 +270,8 @@ namespace Prideno.Source.Controls.ModuleSimulation
 
 		private void controllerHeatingDevice_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
+			CtModuleSimulation.SimulationData.CostsHeating = HeatingOverviewControl.CostsHeating;
+			CtModuleSimulation.SimulationData.CostsSolar = HeatingOverviewControl.CostsSolar;
 			CertificateData = Calculate();
 		}
 

@@ -172,10 +172,11 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
                                 simulationData.HeatingDeviceSolar);
                              
                             // Solar-only counts only solar costs, no-solar counts only heating
-                            // costs, and the other heating modes count both.
+                            // costs, and the other heating modes count both. Solar costs count only
+                            // when the simulated heating has solar support.
                             if (simulationDataUse == SimulationDataUseTypes.HeatingOnlySolarOnly)
                             {
-                                kernelData.paybackCostsSolar = simulationData.CostsSolar;
+                                kernelData.paybackCostsSolar = simulationData.HeatingOverview.GetIsSolarSupported() ? simulationData.CostsSolar : 0;
                                 kernelData.paybackCostsHeating = 0;
                             }
                             else if (simulationDataUse == SimulationDataUseTypes.HeatingOnlyNoSolar)
@@ -186,7 +187,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
                             else
                             {
                                 kernelData.paybackCostsHeating = simulationData.CostsHeating;
-                                kernelData.paybackCostsSolar = simulationData.CostsSolar;
+                                kernelData.paybackCostsSolar = simulationData.HeatingOverview.GetIsSolarSupported() ? simulationData.CostsSolar : 0;
                             }
                         }
                     }

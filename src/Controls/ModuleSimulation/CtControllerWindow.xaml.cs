@@ -209,12 +209,14 @@ namespace Prideno.Source.Controls.ModuleSimulation
         }
         /// <summary>
         /// Updates the state the same way the setter does, but without raising a change
-        /// notification. The flag is reset afterwards; if SetOptWindowType throws, it stays set.
+        /// notification; the combo box is refreshed from the property directly instead. The flag is
+        /// reset afterwards; if SetOptWindowType throws, it stays set.
         /// </summary>
         public void SetOptWindowTypeNoTrigger(int optWindowType)
         {
             this.m_supressTrigger = true;
             SetOptWindowType(optWindowType);
+            this.cbWindowTypes.GetBindingExpression(ComboBox.SelectedValueProperty).UpdateTarget();
             this.m_supressTrigger = false;
         }
         public ModSurvey.PointsOfCompass PointOfCompass

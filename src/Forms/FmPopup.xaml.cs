@@ -56,6 +56,9 @@ namespace Prideno.Source.Forms
         private void btOk(object sender, RoutedEventArgs e)
         {
             e.Handled = true;
+            // Enter clicks this default button without moving the focus; taking the focus from the
+            // text box here makes it hand its typed value to its binding, as a mouse click does.
+            ((Button)sender).Focus();
             OnOkClick();
             Close();
         }

@@ -79,7 +79,6 @@ namespace Prideno.Source.Controls.ModuleCommon.Controller
         private void gdHeaderBackground_MouseDown(object sender, MouseButtonEventArgs e)
         {
             IsExpanded = !IsExpanded;
-            OnExpanderClick();
         }
 
         //#################################################################################################################################################

@@ -156,7 +156,6 @@ namespace Prideno.Source.Controls.ModuleCommon.DewPointCalculator
 			} //get
 			set {
 				m_crossSectionColor = value;
-				this.Width = value;
 				OnPropertyChanged("CrossSectionColor");
 			} //set
 		} //method

@@ -82,7 +82,7 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyBalance
 				// The 2 subtracted covers the 2-unit margin set in SetHorizontalAlignment.
 				if (StringX.GetTextLength(lbValue) <= width - 2)
 					return;
-				{ // cut one letter away and try again
+				while (lbValue.Text.Length > 0) { // cut one letter away and try again
 					lbValue.Text = lbValue.Text.Substring(0, lbValue.Text.Length - 1);
 					if (StringX.GetTextLength(lbValue) <= width - 2)
 						return;

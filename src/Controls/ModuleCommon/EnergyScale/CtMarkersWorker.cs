@@ -58,7 +58,11 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyScale
 				// MoveMarker has no visible effect while it is active.
 				bdMarker.BeginAnimation(FrameworkElement.WidthProperty, doubleAnimation);
 			}
-			else MoveMarker(bdMarker, dstMarkerPosition);
+			else
+			{
+				bdMarker.BeginAnimation(FrameworkElement.WidthProperty, null);
+				MoveMarker(bdMarker, dstMarkerPosition);
+			}
 		}
 
 		/// <summary>

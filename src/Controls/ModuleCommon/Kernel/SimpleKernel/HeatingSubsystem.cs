@@ -199,9 +199,9 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
 			#endregion
 
 			// When a branch is skipped its efficiency stays 1, so that demand passes through
-			// unchanged. A zero efficiency gives Infinity here.
-			double energyDemandHeatingResult = energyDemandHeating / efficiencyHeating;
-			double energyDemandHotWaterResult = energyDemandHotWater / efficiencyHotwater;
+			// unchanged. No remaining demand gives 0, and a zero efficiency gives Infinity.
+			double energyDemandHeatingResult = energyDemandHeating > 0 ? energyDemandHeating / efficiencyHeating : 0;
+			double energyDemandHotWaterResult = energyDemandHotWater > 0 ? energyDemandHotWater / efficiencyHotwater : 0;
 
 			EnergyDemandAuxElectricity = energyDemandElectricityForHeating + energyDemandElectricityForHotwater + energyDemandElectricityForPumps;
 

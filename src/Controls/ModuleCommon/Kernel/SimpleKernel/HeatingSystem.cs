@@ -70,6 +70,8 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
 			CO2Emission = 0;
 			EnergyCosts = 0;
 			CollectorAreaOptimal = 0;
+			EnergyDemandSol = 0;
+			hs.solarEnergyOutputHeating = hs.solarEnergyOutputHotWater = 0;
 
 			// A fresh list per call keeps per-source sums from earlier runs out of the results.
 			m_energySourceDemands = new SortedList<string, EnergySourceDemand>();
@@ -206,7 +208,8 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
 		{
 			double roofPitch = k.geometry.roofPitch;
 			// Weights each orientation's correction by its share of collector area. A zero total
-			// collector area gives NaN.
+			// collector area gives 0.
+			if( hs.solarCollectorArea <= 0 ) return 0;
 			return hs.solarCollectorAreaSouth / hs.solarCollectorArea * HeatingSubsystem.GetSolarEfficiencyCorrectionFactor( roofPitch, RoofPointsOfCompass.South ) + hs.solarCollectorAreaWest / hs.solarCollectorArea * HeatingSubsystem.GetSolarEfficiencyCorrectionFactor( roofPitch, RoofPointsOfCompass.West ) + hs.solarCollectorAreaNorth / hs.solarCollectorArea * HeatingSubsystem.GetSolarEfficiencyCorrectionFactor( roofPitch, RoofPointsOfCompass.North ) + hs.solarCollectorAreaEast / hs.solarCollectorArea * HeatingSubsystem.GetSolarEfficiencyCorrectionFactor( roofPitch, RoofPointsOfCompass.East );
 		}
 

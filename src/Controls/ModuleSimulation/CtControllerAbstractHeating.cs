@@ -84,12 +84,13 @@ namespace Prideno.Source.Controls.ModuleSimulation
                         if ((be != null) && be.HasError)
                         {
                             HasInputValidationRuleError = true;
+                            return;
                         }
                     }
                     catch { }
 
-                    // This runs after the error branch too, so a flag set above is cleared at
-                    // once. Only its true transition raises a notification.
+                    // This runs only when no rule error was found, so the flag is cleared.
+                    // Only its true transition raises a notification.
                     HasInputValidationRuleError = false;
                     return;
                 };

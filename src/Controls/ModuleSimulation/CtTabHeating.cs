@@ -52,10 +52,10 @@ namespace Prideno.Source.Controls.ModuleSimulation
         {
 			base.InitializeTab(moduleSimulation);
 
-			// Builds the controllers only once per reset (while the list is empty) and only when
+			// Builds the controllers only once per reset (while no controller data exists) and only when
 			// the survey is complete, because the survey questions are the source of the cloned
 			// data.
-			if (HeatingDeviceControls.Count < 1 && CtModuleSimulation.FmMain.ctModuleSurvey.IsSurveyComplete)
+			if (m_controllerData.Length < 1 && CtModuleSimulation.FmMain.ctModuleSurvey.IsSurveyComplete)
 			{
                 CtModuleSurvey ctModuleSurvey = moduleSimulation.FmMain.ctModuleSurvey;
 				SimulationData simulationData = moduleSimulation.SimulationData;
@@ -99,7 +99,7 @@ namespace Prideno.Source.Controls.ModuleSimulation
 
 			// This runs on every entry to the tab, not only the first, so the product data is
 			// re-cloned and the certificate is recalculated each time.
-			if (HeatingDeviceControls.Count > 0 && CtModuleSimulation.FmMain.ctModuleSurvey.IsSurveyComplete)
+			if (m_controllerData.Length > 0 && CtModuleSimulation.FmMain.ctModuleSurvey.IsSurveyComplete)
 			{
 				CtModuleSimulation.SimulationData.ProductHeatingData = ProductHeating.SetClonedProductHeatingData(CtModuleSimulation.SimulationData.ProductHeatingData);
 
@@ -122,6 +122,7 @@ namespace Prideno.Source.Controls.ModuleSimulation
 
             stEnhancementControls.Children.Clear();
             HeatingDeviceControls.Clear();
+            m_controllerData = new HeatingDeviceControllerData[0];
         }
 
         public override string[] GetSimulationViewLabels()

@@ -18,9 +18,10 @@ namespace Prideno.Source.Controls.ModuleSimulation.Print
       ctEnergySavingsBarChartOld.gdBackground.Height=100d;
       // The old bar is always 100 high and the new bar is scaled to it, e.g. old 200, new 150
       // gives 75.
-      ctEnergySavingsBarChartNew.gdBackground.Height=newValue/oldValue*ctEnergySavingsBarChartOld.gdBackground.Height;
+      double ratio=oldValue>0d ? newValue/oldValue : 1d;
+      ctEnergySavingsBarChartNew.gdBackground.Height=ratio*ctEnergySavingsBarChartOld.gdBackground.Height;
       // For the same example this gives 25 % saved.
-      rnSavingsPercent.Text=StringX.FormatPercentDF0((1d-newValue/oldValue)*100d);
+      rnSavingsPercent.Text=StringX.FormatPercentDF0((1d-ratio)*100d);
     }
 
     public void SetCo2SavingsBarCharts(double oldValue,double newValue)
@@ -28,7 +29,8 @@ namespace Prideno.Source.Controls.ModuleSimulation.Print
       oldValue=oldValue<0d ? 0d : oldValue;
       newValue=newValue<0d ? 0d : newValue;
       ctCo2SavingsBarChartOld.gdBackground.Height=100d;
-      ctCo2SavingsBarChartNew.gdBackground.Height=newValue/oldValue*ctCo2SavingsBarChartOld.gdBackground.Height;
+      double ratio=oldValue>0d ? newValue/oldValue : 1d;
+      ctCo2SavingsBarChartNew.gdBackground.Height=ratio*ctCo2SavingsBarChartOld.gdBackground.Height;
       // Shows the absolute difference, not a percentage.
       rnSavingsCO2.Text=StringX.FormatTDF0(oldValue-newValue);
     }

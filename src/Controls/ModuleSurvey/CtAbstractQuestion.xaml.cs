@@ -334,6 +334,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
               if ((null != binding) && (binding.HasError))
               {
                 HasInputValidationRuleError = true;
+                return;
               }
             }
             catch { }

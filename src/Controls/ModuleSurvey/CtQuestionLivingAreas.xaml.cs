@@ -48,8 +48,10 @@ namespace Prideno.Source.Controls.ModuleSurvey
                                   (questionData.AreaRoofHeatedPercentage > 0.0d));
 
             // Basement
+            var questionDataBasement = (QuestionBasementArea)FindQuestionDataByType(typeof(CtQuestionBasementArea));
             DisableQuestionByType(typeof(CtQuestionSurfacesBasement),
-                                  (questionData.AreaBasementHeatedPercentage <= 0.0d));
+                                  (questionData.AreaBasementHeatedPercentage <= 0.0d) ||
+                                  (questionDataBasement.BasementAvailable != BasementAvailableTypes.BasementAvailable));
 
             // Only the heated floor share must be positive; it starts at 100, so a new page passes
             // as long as no binding error is pending.

@@ -193,16 +193,14 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating {
                         XSTextBoxNumericAbstract tbSender = (XSTextBoxNumericAbstract)sender;
                         BindingExpression be = tbSender.GetBindingExpression(TextBox.TextProperty);
                         if (be != null && be.HasError) {
-                            // Set when the binding reports an error. Because this handler ends
-                            // with an unconditional reset to false, any error flag is cleared
-                            // again on the same LostFocus.
+                            // Set when the binding reports an error and cleared otherwise.
                             HasInputValidationRuleError = true;
+                        } else {
+                            HasInputValidationRuleError = false;
                         }
                     } catch {
                         // ignore it, avoids type cast error
                     }
-                    
-                    HasInputValidationRuleError = false;
                 };
             }
         } // SubscribeForInputFieldsWithBinding

@@ -92,6 +92,10 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
                 // find out which roof area belongs to north/east/south/west
                 double[] surfaceRoof = CollectRoofSurfacesByPointOfCompass(geometry);
 
+                // Runs before the checks below so that directions without roof surface, or all
+                // directions except south on a flat roof, are set to zero and not flagged.
+                AutoCorrectCollectorAreas(questionData, surfaceRoof, isFlatRoof);
+
                 // At least one direction must carry a collector area; all four at zero or below
                 // fails.
                 if (questionData.CollectorAreaSouth <= 0
@@ -99,10 +103,6 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
                     && questionData.CollectorAreaWest <= 0
                     && questionData.CollectorAreaEast <= 0
                     ) isValid = false;
-
-                // Runs before the checks below so that directions without roof surface, or all
-                // directions except south on a flat roof, are set to zero and not flagged.
-                AutoCorrectCollectorAreas(questionData, surfaceRoof, isFlatRoof);
 
                 // The surfaceRoof indexes follow CollectRoofSurfacesByPointOfCompass: 0 north, 1
                 // east, 2 south, 3 west. A roof surface of zero never flags, because the
@@ -136,7 +136,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
 
         /// <summary>
         /// Refreshes the maximum-area labels, hides rows for directions without roof surface, and
-        /// recomputes the total. Unlike Validate, it reads qrs.RoofStyle without a null check.
+        /// recomputes the total. Like Validate, it treats a missing roof-style answer as a pitched roof.
         /// </summary>
         public void QuestionDataChanged()
         {
@@ -146,7 +146,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
             QuestionHeatingDeviceSolar questionData = HeatingDeviceSolarData;
 
             QuestionRoofStyle qrs = (QuestionRoofStyle)(App.CurrentFmMain.ctModuleSurvey.FindQuestionDataByType(typeof(CtQuestionRoofStyle)));
-            bool isFlatRoof = qrs.RoofStyle == RoofStyles.FlatRoof;
+            bool isFlatRoof = qrs != null && qrs.RoofStyle == RoofStyles.FlatRoof;
 
             var geometry = App.CurrentFmMain.ctModuleSurvey.CalculateGeometryData();
             if (geometry.IsValid())

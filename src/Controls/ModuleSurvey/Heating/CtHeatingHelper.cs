@@ -151,10 +151,9 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
 			// the summed percentage must be 100
 			if (heatingOverviewRowData.count > 1)
 			{
-				// The comparison is exact, so for example 33.3 + 33.3 + 33.4 can miss 100 through
-				// floating-point rounding.
-				if ((heatingOverviewRowData.percentageThermalHeat > 0 && percentageHeatingThermalHeatSummed != 100)
-					|| (heatingOverviewRowData.percentageHotWater > 0 && percentageHeatingHotWaterSummed != 100))
+				// The sums are rounded to two decimals, as in the overview, before they are compared.
+				if ((heatingOverviewRowData.percentageThermalHeat > 0 && Math.Round(percentageHeatingThermalHeatSummed, 2) != 100)
+					|| (heatingOverviewRowData.percentageHotWater > 0 && Math.Round(percentageHeatingHotWaterSummed, 2) != 100))
 				{
 					allDataValid = false;
 				}

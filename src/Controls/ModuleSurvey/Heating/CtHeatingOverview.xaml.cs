@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
@@ -169,8 +170,8 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
         }
 
         /// <summary>
-        /// Each column must add up to exactly 100 with no negative entry; the comparison is exact
-        /// on doubles, so 33.33 three times plus 0.01 can miss 100 by rounding.
+        /// Each column must add up to 100 with no negative entry; the sum is rounded to two
+        /// decimals, matching the displayed precision, before it is compared.
         /// </summary>
         private bool isPercentageColValid(double[] colData)
         {
@@ -181,7 +182,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
                 else sum += d;
             }
 
-            return sum == 100;
+            return Math.Round(sum, 2) == 100;
         }
 
         private void SetLabels(QuestionHeatingOverview questionData)
@@ -198,10 +199,10 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating
             tbSumCount.Text = sumCount.ToString();
             tbSumPercentageThermalHeat.Text = StringX.FormatDF2(sumPercentageThermalHeat);
             tbSumPercentageHotWater.Text = StringX.FormatDF2(sumPercentageHotWater);
-            // Green only at an exact sum of 100, using the same rule as isPercentageColValid.
-            if (sumPercentageThermalHeat == 100) tbSumPercentageThermalHeat.Foreground = CustomColors.InputFinished;
+            // Green only at a sum of 100, using the same rule as isPercentageColValid.
+            if (Math.Round(sumPercentageThermalHeat, 2) == 100) tbSumPercentageThermalHeat.Foreground = CustomColors.InputFinished;
             else tbSumPercentageThermalHeat.Foreground = CustomColors.InputErroneus;
-            if (sumPercentageHotWater == 100) tbSumPercentageHotWater.Foreground = CustomColors.InputFinished;
+            if (Math.Round(sumPercentageHotWater, 2) == 100) tbSumPercentageHotWater.Foreground = CustomColors.InputFinished;
             else tbSumPercentageHotWater.Foreground = CustomColors.InputErroneus;
 
         }

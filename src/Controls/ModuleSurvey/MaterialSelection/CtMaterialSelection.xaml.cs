@@ -60,6 +60,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.MaterialSelection
 			                                 		// An empty key counts as no selection and stores 0,
 			                                 		// which Validate treats as nothing chosen.
 			                                 		m_materialSelectionData.MaterialChoosed = string.IsNullOrEmpty(pcPartChooser.SelectedItem.Key) ? 0 : pcPartChooser.SelectedItem.PartId; 
+			                                 		ShowSettingsChoosedComponent();
 			                                 	 };
 
 			paPartAssembler.PropertyChanged += (sender,e) =>

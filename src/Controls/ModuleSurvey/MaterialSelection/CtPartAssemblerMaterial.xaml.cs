@@ -107,7 +107,9 @@ namespace Prideno.Source.Controls.ModuleSurvey.MaterialSelection
 			if (m_partAssembler.spMaterials.Children.Count > 1)
 			{ 
 				// Data and control are removed together so list and panel indexes stay aligned.
-				m_partAssembler.PartAssemblerData.PartAssemblerMaterialList.Remove(PartAssemblerMaterialData);
+				var materialList = m_partAssembler.PartAssemblerData.PartAssemblerMaterialList;
+				int dataIndex = materialList.TakeWhile(d => !ReferenceEquals(d, PartAssemblerMaterialData)).Count();
+				if (dataIndex < materialList.Count) { materialList.RemoveAt(dataIndex); }
 				m_partAssembler.spMaterials.Children.Remove(this);
 			}
 

@@ -10,9 +10,9 @@ namespace Prideno.Source.Controls.ModuleSurvey {
 
 		public override bool Equals(object obj) {
 			QuestionHeatingOverviewRowData rhs = obj as QuestionHeatingOverviewRowData;
-			// Value equality over all five fields. A null or wrong-typed argument throws instead
-			// of returning false.
-			return count == rhs.count &&
+			// Value equality over all five fields. A null or wrong-typed argument returns
+			// false.
+			return rhs != null && count == rhs.count &&
 					percentageThermalHeat == rhs.percentageThermalHeat &&
 					percentageHotWater == rhs.percentageHotWater &&
 					isSolarSupportedThermalHeat == rhs.isSolarSupportedThermalHeat &&

@@ -284,7 +284,7 @@ namespace Prideno.Source.Data.Catalog
                     App.ShutDown();
                 }
                 // With null data the next step treats the catalog as deprecated, and MergeCatalogs
-                // returns null, so the code that follows dereferences null.
+                // returns null, so the remote data is used instead.
                 m_masterCatalogData = null;
             }
 
@@ -304,9 +304,9 @@ namespace Prideno.Source.Data.Catalog
                 Save();
 
                 // update the data                
-                m_masterCatalogData = MergeCatalogs(m_masterCatalogData, masterCatalogDataRemote);
+                m_masterCatalogData = MergeCatalogs(m_masterCatalogData, masterCatalogDataRemote) ?? masterCatalogDataRemote;
                 // The merge only succeeds when both catalogs are non-empty; otherwise it returns
-                // null and this line throws.
+                // null and the remote data is taken as it is.
                 m_masterCatalogData.LastUpdated = System.DateTime.Now;
                 // Resetting this flag makes later saves go to the live file name instead of the
                 // backup.

@@ -71,7 +71,6 @@ namespace Prideno.Source.Forms
         {
             // Any selection closes the owning dialog at once; the caller then reads
             // SelectedProject.
-            this.lbTemplProj.SelectedItem = sender;
             this.m_fmTemplateProject.Close();
         }
 

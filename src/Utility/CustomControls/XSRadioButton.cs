@@ -81,8 +81,7 @@ namespace Prideno.Source.Utility.CustomControls
                 // before returning.
                 if (bindingExpression == null && m_isCheckedBinding != null)
                 {
-                    SetBinding(RadioButton.IsCheckedProperty, m_isCheckedBinding.ParentBinding);
-                    bindingExpression = m_isCheckedBinding;
+                    bindingExpression = SetBinding(RadioButton.IsCheckedProperty, m_isCheckedBinding.ParentBinding) as BindingExpression;
                 }
 
                 return bindingExpression;

@@ -8,12 +8,11 @@ namespace Prideno.Source.Utility.InputMasks
 	{
 		public static void HandlePreviewInput(object sender, TextCompositionEventArgs e)
 		{
-			// Retrieve pressed character
-			var chr = Convert.ToChar(e.Text);
-
-			//	Currency Symbol € =0x20AC
-			if (!char.IsDigit(chr) && !char.IsWhiteSpace(chr) && !(chr == '.') && !(chr == ',') && !(chr == 0x20AC))
-				e.Handled = true;
+			// Check each typed character
+			foreach (var chr in e.Text)
+				//	Currency Symbol € =0x20AC
+				if (!char.IsDigit(chr) && !char.IsWhiteSpace(chr) && !(chr == '.') && !(chr == ',') && !(chr == 0x20AC))
+					e.Handled = true;
 		}
 	}
 }

@@ -8,12 +8,11 @@ namespace Prideno.Source.Utility.InputMasks
 	{
 		public static void HandlePreviewInput(object sender, TextCompositionEventArgs e)
 		{
-			// Retrieve pressed character
-			var chr = Convert.ToChar(e.Text);
-
-			//	Date '.'
-			if (!char.IsDigit(chr) && !(chr == '.'))
-				e.Handled = true;
+			// Check each typed character
+			foreach (var chr in e.Text)
+				//	Date '.'
+				if (!char.IsDigit(chr) && !(chr == '.'))
+					e.Handled = true;
 		}
 	}
 }

@@ -8,11 +8,10 @@ namespace Prideno.Source.Utility.InputMasks
 	{
 		public static void HandlePreviewInput(object sender, TextCompositionEventArgs e)
 		{
-			// Retrieve pressed character
-			var chr = Convert.ToChar(e.Text);
-
-			if (!char.IsDigit(chr) || char.IsWhiteSpace(chr))
-				e.Handled = true;
+			// Check each typed character
+			foreach (var chr in e.Text)
+				if (!char.IsDigit(chr) || char.IsWhiteSpace(chr))
+					e.Handled = true;
 		}
 	}
 }

@@ -25,9 +25,17 @@ namespace Prideno.Source.Utility.Misc
                     return ((i + 3) % 4);
                 }
             }
-            // Dates on or after the last entry get 0. Dates before the first entry stop at i = 0
-            // and get (0 + 3) % 4 = 3, Winter.
-            return 0;
+            // Dates on or after the last entry are placed by month and day against the last year's
+            // four starts. Dates before the first entry stop at i = 0 and get (0 + 3) % 4 = 3, Winter.
+            int monthDay = date.Month * 100 + date.Day;
+            for (int i = SEASONS.Length - 1; i >= SEASONS.Length - 4; i--)
+            {
+                if (monthDay >= SEASONS[i].Month * 100 + SEASONS[i].Day)
+                {
+                    return (i % 4);
+                }
+            }
+            return 3;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace Prideno.Source.Utility.Misc
         /// </summary>
         public static DateTime GetApplicationFileDate()
         {
-            return new FileInfo(FileX.GetApplicationPath()).LastWriteTime;
+            return new FileInfo(Assembly.GetExecutingAssembly().Location).LastWriteTime;
         }
 
         /// <summary>
@@ -120,8 +120,12 @@ namespace Prideno.Source.Utility.Misc
 
                     LogX.Log("copy file '" + srcFile + "' to '" + dstFile + "'");
                     // With isOverwrite false an existing target throws IOException. A target
-                    // already marked read-only makes an overwrite throw
-                    // UnauthorizedAccessException.
+                    // already marked read-only is made writable first so an overwrite can
+                    // replace it.
+                    if (isOverwrite && File.Exists(dstFile))
+                    {
+                        File.SetAttributes(dstFile, File.GetAttributes(dstFile) & ~FileAttributes.ReadOnly);
+                    }
                     File.Copy(srcFile, dstFile, isOverwrite);
                     if (isReadOnly)
                     {

@@ -224,7 +224,7 @@ namespace Prideno.Source.Utility.Misc
             System.Windows.Media.Imaging.JpegBitmapDecoder decoder = new JpegBitmapDecoder(
                 stream,
                 System.Windows.Media.Imaging.BitmapCreateOptions.PreservePixelFormat,
-                System.Windows.Media.Imaging.BitmapCacheOption.None);
+                System.Windows.Media.Imaging.BitmapCacheOption.OnLoad);
 
             BitmapSource bitmapSource = decoder.Frames[0];
                         

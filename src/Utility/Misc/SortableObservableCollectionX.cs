@@ -45,11 +45,14 @@ namespace Prideno.Source.Utility.Misc
 		{
 			List<T> sortedItemsList = sortedItems.ToList();
 
-			foreach (var item in sortedItemsList)
+			for (int i = 0; i < sortedItemsList.Count; i++)
 			{
-				// IndexOf finds the first equal item, so with duplicate equal items the placement
-				// depends on Equals.
-				Move(IndexOf(item), sortedItemsList.IndexOf(item));
+				// Search only the items not yet placed, so duplicate equal items each get their own index.
+				int oldIndex = i;
+				while (!EqualityComparer<T>.Default.Equals(Items[oldIndex], sortedItemsList[i]))
+					oldIndex++;
+				if (oldIndex != i)
+					Move(oldIndex, i);
 			}
 		}
 	}

@@ -106,7 +106,7 @@ namespace Prideno.Source.Forms
                 var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
                 for (int i = 0; i < count; i++)
                 {
-                    string t = "";
+                    string title = "";
                     string text = "";
                     string additionalText = "";
                     // A missing TextBlock leaves that text empty rather than failing.
@@ -115,7 +115,7 @@ namespace Prideno.Source.Forms
                     {
                         if (fields[j].Name == prefix + "Title")
                         {
-                            t = ((TextBlock)fields[j].GetValue(this)).Text;
+                            title = ((TextBlock)fields[j].GetValue(this)).Text;
                         }
                         if (fields[j].Name == prefix + "Text")
                         {
@@ -131,7 +131,7 @@ namespace Prideno.Source.Forms
                         Id = (MessageBoxText.MessageBoxTexts)i,
                         Icon = MessageBoxText.MessageBoxIcons.Attention,
                         Text = text,
-                        Title = t,
+                        Title = title,
                         AdditionalText = additionalText
                     };   
                 }

@@ -87,19 +87,19 @@ namespace Prideno.Source.Forms
         {
             double left = 0;
             double top = 0;
-            double screenRightMargin = 20;
-            left = m_point.X - this.Margin.Left + this.ActualWidth > Owner.Left + Owner.ActualWidth ? Owner.Left + Owner.ActualWidth - this.ActualWidth - screenRightMargin : m_point.X - this.Margin.Left;
-            top = m_point.Y - this.Margin.Top + this.ActualHeight > Owner.Top + Owner.ActualHeight ? Owner.Top + Owner.ActualHeight - this.ActualHeight - screenRightMargin : m_point.Y - this.Margin.Top;
+            double screenMargin = 20;
+            left = m_point.X - this.Margin.Left + this.ActualWidth > Owner.Left + Owner.ActualWidth ? Owner.Left + Owner.ActualWidth - this.ActualWidth - screenMargin : m_point.X - this.Margin.Left;
+            top = m_point.Y - this.Margin.Top + this.ActualHeight > Owner.Top + Owner.ActualHeight ? Owner.Top + Owner.ActualHeight - this.ActualHeight - screenMargin : m_point.Y - this.Margin.Top;
             WpfScreen screen = WpfScreen.GetScreenFrom(m_point);
             Rect workspace = screen.WorkingArea;
  
             if (top +this.ActualHeight > workspace.Top + workspace.Height)
             {
-                top = workspace.Top +workspace.Height - this.ActualHeight - screenRightMargin;
+                top = workspace.Top +workspace.Height - this.ActualHeight - screenMargin;
             }
             if (left + this.ActualWidth - this.Margin.Right > workspace.Left +workspace.Width)
             {
-                left = workspace.Left +workspace.Width - this.ActualWidth - screenRightMargin;
+                left = workspace.Left +workspace.Width - this.ActualWidth - screenMargin;
             }
             Left = left;
             Top = top;

@@ -28,13 +28,12 @@ namespace Prideno.Source.Forms
         {
           WebClient webClient = new WebClient();
           webClient.DownloadFile(remoteFile, templateArchiveName);
-          string priorLocalTemplatePath = FileX.GetApplicationTemplatePath(App.ApplicationName);
           using (ZipFile zip = ZipFile.Read(templateArchiveName))
           {
             foreach (ZipEntry entry in zip)
             {
               templateFileName = entry.FileName;
-              string localFileName = priorLocalTemplatePath + @"\" + templateFileName;
+              string localFileName = localPath + @"\" + templateFileName;
               FileInfo fileInfo = FileX.Exists(localFileName) ? new FileInfo(localFileName) : null;
               if (fileInfo == null || fileInfo.IsReadOnly)
               {
@@ -51,16 +50,16 @@ namespace Prideno.Source.Forms
 
                 if (fileInfo != null)
                 {
-                    LogX.Log("Extracting updated file " + templateFileName + " to directory " + priorLocalTemplatePath);
+                    LogX.Log("Extracting updated file " + templateFileName + " to directory " + localPath);
                     fileInfo.IsReadOnly = false;
                 }
                 else
                 {
-                    LogX.Log("Extracting new file " + templateFileName + " to directory " + priorLocalTemplatePath);
+                    LogX.Log("Extracting new file " + templateFileName + " to directory " + localPath);
                 }
                 try
                 {
-                    entry.Extract(priorLocalTemplatePath, ExtractExistingFileAction.OverwriteSilently);
+                    entry.Extract(localPath, ExtractExistingFileAction.OverwriteSilently);
                 }
                 finally
                 {
@@ -106,10 +105,10 @@ namespace Prideno.Source.Forms
     private static DateTime LastWriteTimeRemote(string fileName)
     {
       const string Last_Modified = "Last-Modified";
-      WebClient clientin = new WebClient();
-      using (Stream stream = clientin.OpenRead(fileName))
+      WebClient client = new WebClient();
+      using (Stream stream = client.OpenRead(fileName))
       {
-        WebHeaderCollection myWebHeaderCollection = clientin.ResponseHeaders;
+        WebHeaderCollection myWebHeaderCollection = client.ResponseHeaders;
         for (int i = 0; i < myWebHeaderCollection.Count; i++)
         {
           if (myWebHeaderCollection.GetKey(i) == Last_Modified)

@@ -48,7 +48,7 @@ namespace Prideno.Source.Forms
 
     private void btPrint_Click(object sender, RoutedEventArgs e)
     {
-      CursorX ctx = new CursorX(this.Cursor);
+      CursorX savedCursor = new CursorX(this.Cursor);
       try
       {
         LogX.LogBegAction("Print started '" + PrintContext.PrintDialogTitle + "'");
@@ -69,7 +69,7 @@ namespace Prideno.Source.Forms
       }
       finally
       {
-        this.Cursor = ctx.Restore();
+        this.Cursor = savedCursor.Restore();
         LogX.LogEndAction("Print stopped");
       }
     }

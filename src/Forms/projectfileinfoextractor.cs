@@ -69,10 +69,10 @@ namespace Prideno.Source.Forms
           buildingBitMap = ImageX.CreateWhiteDummyBitmapSource();
         }
       }
-      string projectName1 = "";
+      string projectDesc = "";
       if (m_xmlElement2Status[m_xmlElemProjectDesc] == true)
       {
-        projectName1 = m_xmlElement2Content[m_xmlElemProjectDesc];
+        projectDesc = m_xmlElement2Content[m_xmlElemProjectDesc];
       }
       string dateFrom = "";
       if (m_xmlElement2Status[m_xmlElemDateFrom] == true)
@@ -115,7 +115,7 @@ namespace Prideno.Source.Forms
       }
 
       string buildingTypeCombi = BuildingTypeHelper.AssembleBuildingType(buildingType, houseType);
-      return new ProjectFileInfo(buildingBitMap, projectName, projectName1, buildingTypeCombi, dateFrom, dateUntil);
+      return new ProjectFileInfo(buildingBitMap, projectName, projectDesc, buildingTypeCombi, dateFrom, dateUntil);
     }
   }
 }

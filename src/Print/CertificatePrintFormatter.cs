@@ -30,7 +30,7 @@ namespace Prideno.Source.Print
         /// </summary>
         public bool Print(FixedPage page, int pageCounter, ProjectData projectData)
         {
-            bool isVCardView = false;
+            bool isLastPage = false;
 
             Initialize(page, projectData);
 
@@ -139,13 +139,13 @@ namespace Prideno.Source.Print
                 // Page 4
                 uc = ct;
 
-                isVCardView = true;
+                isLastPage = true;
             }
 
             if (uc != null) 
                 page.Children.Add(uc);
 
-            return isVCardView;
+            return isLastPage;
         }
         
         /// <summary>

@@ -535,12 +535,12 @@ namespace Prideno.Source.Controls.ModuleSurvey
       }
       set
       {
-        var newValue = m_hasInputValidationRuleError != value;
+        var valueHasChanged = m_hasInputValidationRuleError != value;
         this.m_hasInputValidationRuleError = value;
 
         // Only a change to true sends a notice, and it goes through the data object's
         // PropertyChanged.
-        if ((newValue) && (this.m_hasInputValidationRuleError))
+        if ((valueHasChanged) && (this.m_hasInputValidationRuleError))
         {
           QuestionData.OnPropertyChanged("HasInputValidationRuleError");
         }

@@ -212,20 +212,19 @@ namespace Prideno.Source.Controls.ModuleSurvey
         {
             if ((this.QuestionControls != null) && (this.QuestionControls.Count > 0))
             {
-                // This holds the number of incomplete questions, not complete ones.
-                int iCompleteQuestionCount = this.GetIncompleteQuestions().Count();
+                int iIncompleteQuestionCount = this.GetIncompleteQuestions().Count();
 
                 // The -1 leaves out CtQuestionState, which never counts as incomplete. For
                 // example, 32 questions with 5 incomplete gives 32 - 5 - 1 = 26 complete out of
                 // 31.
                 int iQuestionsComplete = 
-                    (this.QuestionControls.Count - iCompleteQuestionCount) - 1;
+                    (this.QuestionControls.Count - iIncompleteQuestionCount) - 1;
 
-                bool b = (iCompleteQuestionCount <= 0);
+                bool isSurveyComplete = (iIncompleteQuestionCount <= 0);
 
                 iQuestionsComplete = (iQuestionsComplete <= 0) ? 0 : iQuestionsComplete;
 
-                this.IsSurveyComplete = b;
+                this.IsSurveyComplete = isSurveyComplete;
                 this.RenderFillLevel(iQuestionsComplete);
                 this.RenderStatusQuestion();
 

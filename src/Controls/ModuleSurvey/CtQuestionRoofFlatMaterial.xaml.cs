@@ -83,8 +83,8 @@ namespace Prideno.Source.Controls.ModuleSurvey {
       // Gives 0 when no year-of-construction data is found; FilterItemsByYear receives that 0
       // unchanged.
       get {
-        var questionRoofFlat = (QuestionYearOfConstruction)FindQuestionDataByType(typeof(CtQuestionYearOfConstruction));
-        return questionRoofFlat != null ? questionRoofFlat.Year : 0;
+        var questionYearOfConstruction = (QuestionYearOfConstruction)FindQuestionDataByType(typeof(CtQuestionYearOfConstruction));
+        return questionYearOfConstruction != null ? questionYearOfConstruction.Year : 0;
       }
     }
 

@@ -63,17 +63,17 @@ namespace Prideno.Source.Controls.ModuleSurvey
             // the building type question changes, because such houses always share a wall.
             question.PropertyChanged += new PropertyChangedEventHandler((sender, e) =>
             {
-                QuestionWallDimensions QuestionData              = (QuestionWallDimensions)this.QuestionData;
+                QuestionWallDimensions wallDimensionsData        = (QuestionWallDimensions)this.QuestionData;
                 QuestionBuildingType   questionBuildingTypeData  = (QuestionBuildingType)this.FindQuestionDataByType(typeof(CtQuestionBuildingType));
                 if (questionBuildingTypeData.BuildingType == BuildingTypes.MidTerraceHouse || questionBuildingTypeData.BuildingType == BuildingTypes.SemiDetachedHouse)
                 {
-                    if (!QuestionData.IsAtLeastOneCommonWallAvailable)
+                    if (!wallDimensionsData.IsAtLeastOneCommonWallAvailable)
                     {
                         this.cbIsAtLeastOneCommonWallAvailable.IsChecked = true;
                     }
                     else
                     {
-                        this.cbIsAtLeastOneCommonWallAvailable.IsChecked = QuestionData.IsAtLeastOneCommonWallAvailable;
+                        this.cbIsAtLeastOneCommonWallAvailable.IsChecked = wallDimensionsData.IsAtLeastOneCommonWallAvailable;
                     }
                 }
             });

@@ -32,11 +32,9 @@ namespace Prideno.Source.Utility.Misc
                     mailBody = mailBody + "Please attach this file: " + attachmentFileName + "\n"; 
                 }
 
-                bool res1 = true;
-                
                 // SMTP
-                res1 = SendMailOverSMTP(mailFrom,mailTo,mailSubject,mailBody,attachmentFileName);
-                if (res1)
+                bool sent = SendMailOverSMTP(mailFrom,mailTo,mailSubject,mailBody,attachmentFileName);
+                if (sent)
                 {
                     // The system asterisk sound signals success to the user.
                     System.Media.SystemSounds.Asterisk.Play();
@@ -44,8 +42,8 @@ namespace Prideno.Source.Utility.Misc
                 }
 
                 // Mail Client
-                res1 = SendMailOverMailClient(mailFrom, mailTo, mailSubject, mailBody, attachmentFileName);
-                if (res1)
+                sent = SendMailOverMailClient(mailFrom, mailTo, mailSubject, mailBody, attachmentFileName);
+                if (sent)
                 {
                     System.Media.SystemSounds.Asterisk.Play();
                     return true;

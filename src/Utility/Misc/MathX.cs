@@ -14,9 +14,8 @@ namespace Prideno.Source.Utility.Misc
 			if (values == null || values.Length < 1) return 0.0;
 			var sum = 0.0;
 			var count = 0;
-			foreach (var value1 in values)
+			foreach (var value in values)
 			{
-				var value = (double)value1;
 				if (value <= 0) continue;
 
 				count++;

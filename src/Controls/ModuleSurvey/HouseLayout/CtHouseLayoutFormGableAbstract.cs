@@ -92,11 +92,11 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout {
         /// <param name="sender">Sender</param>
         /// <param name="e">RoutedEventsArg</param>
         protected void RadioButtonA_Click(object sender, RoutedEventArgs e) {
-            string tmp = CtAbstractQuestion.GetRadioButtonEnumValue(sender);
-            if (!String.IsNullOrEmpty(tmp)) {
+            string enumValue = CtAbstractQuestion.GetRadioButtonEnumValue(sender);
+            if (!String.IsNullOrEmpty(enumValue)) {
                 // The radio button's enum value text has to be a GableTypes member name; otherwise
                 // Enum.Parse throws.
-                HandleRadioButtonA_Click((GableTypes)Enum.Parse(typeof(GableTypes), tmp));
+                HandleRadioButtonA_Click((GableTypes)Enum.Parse(typeof(GableTypes), enumValue));
             }
         }
 

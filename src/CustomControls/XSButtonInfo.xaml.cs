@@ -20,8 +20,7 @@ namespace Prideno.Source.Controls.CustomControls
         /// </summary>
         private void XSButton_Click(object sender, RoutedEventArgs e)
         {
-            RoutedEventArgs newEventArgs = new RoutedEventArgs(XSButtonInfo.ClickEvent);
-            RaiseEvent(newEventArgs);
+            RaiseEvent(new RoutedEventArgs(XSButtonInfo.ClickEvent));
         }
 
         public XSButtonInfo()

@@ -48,8 +48,7 @@ namespace Prideno.Source.Forms
                         // does not hide the others.
                         try
                         {                            
-                            ProjectFileInfo projecyFileInfo = extractor.extractInfo();
-                            m_templateProjectsItemCollection.Add(projecyFileInfo);
+                            m_templateProjectsItemCollection.Add(extractor.extractInfo());
                         }
                         catch (Exception ex)
                         {

@@ -357,8 +357,7 @@ namespace Prideno.Source.Forms
         System.Windows.Forms.DialogResult result = dialog.ShowDialog();
         if (result == System.Windows.Forms.DialogResult.OK)
         {
-          string filename = dialog.FileName;
-          LoadProject(filename, false);
+          LoadProject(dialog.FileName, false);
         }
       }
       finally

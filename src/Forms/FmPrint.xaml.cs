@@ -62,8 +62,7 @@ namespace Prideno.Source.Forms
         }
         private void btPrinter_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            bool? b = m_printDialog.ShowDialog();
-            if (b.HasValue && b.Value == true)
+            if (m_printDialog.ShowDialog() == true)
             {
                 Settings.Default.LastPrinter = tbPrinter.Text = m_printDialog.PrintQueue.FullName;
             }

@@ -148,7 +148,7 @@ namespace Prideno.Source.Print
             QuestionHeatingOverview qHeatingOverview = (QuestionHeatingOverview)surveyData.FindQuestionDataByType(typeof(QuestionHeatingOverview));
             QuestionConsumptionEnergy qConsumption = (QuestionConsumptionEnergy)surveyData.FindQuestionDataByType(typeof(QuestionConsumptionEnergy));
 
-            ct.imgBuilding.Source = (ImageSource)qAddress.BuildingImage;
+            ct.imgBuilding.Source = qAddress.BuildingImage;
             ct.tbDescription.Text = BuildingTypeHelper.AssembleBuildingType(qBuildingType.BuildingType, qHouseType.HouseType) + ", " + qYearOfConstruction.Year;
 
             GeometryData geometry = m_base.GeometryData;

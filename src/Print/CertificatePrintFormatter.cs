@@ -80,7 +80,7 @@ namespace Prideno.Source.Print
                 ct.lbValRenewableEnergy.Content = GetRenewableEnergySourcesList(ProjectData.CertificateData.CurEnergySourceDemands, qHeatingOverview, ct.rsEnergySourceSolarThermal.Text);
                 
                 // Building image 
-                ct.imgBuilding.Source = (ImageSource)qAddress.BuildingImage;
+                ct.imgBuilding.Source = qAddress.BuildingImage;
 
                 // Page 1
                 uc = ct;

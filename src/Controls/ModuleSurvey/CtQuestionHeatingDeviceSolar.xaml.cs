@@ -61,8 +61,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
         public override void QuestionDataChanged()
         {
             // set dependent questions data context
-            QuestionHeatingDeviceSolar solarData = (QuestionHeatingDeviceSolar)QuestionData;
-            ctHeatingDeviceSolar.HeatingDeviceSolarData = solarData;
+            ctHeatingDeviceSolar.HeatingDeviceSolarData = (QuestionHeatingDeviceSolar)QuestionData;
 
             // The child is rebound first so its refresh reads the current data object.
             ctHeatingDeviceSolar.QuestionDataChanged();

@@ -31,8 +31,7 @@ namespace Prideno.Source.Controls.ModuleSurvey {
 		}
 
 		public override CtAbstractQuestion Clone(CtModuleSurvey moduleSurvey) {
-			CtQuestionHeatingOverview cloneQuestion = new CtQuestionHeatingOverview(moduleSurvey, QuestionNumber);
-			return cloneQuestion;
+			return new CtQuestionHeatingOverview(moduleSurvey, QuestionNumber);
 		}
 
 		public override bool Validate(bool hasValidationRuleError) {

@@ -16,8 +16,7 @@ namespace Prideno.Source.Utility.Misc
 			var xamlString = XamlWriter.Save(control);
 			var stringReader = new StringReader(xamlString);
 			var xmlReader = XmlReader.Create(stringReader);
-			var cloneControl = XamlReader.Load(xmlReader);
-			return cloneControl;
+			return XamlReader.Load(xmlReader);
 		}
 	}
 }

@@ -21,8 +21,7 @@ namespace Prideno.Source.Utility.Misc
 
             foreach (UIElement elem in grid.Children)
             {
-                int r = Grid.GetRow(elem);
-                if (r == row)
+                if (Grid.GetRow(elem) == row)
                 {
                     result.Add(elem);
                 }

@@ -103,8 +103,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.Heating {
             // add missing heating data objects
             while (this.m_heatingData.Count < this.m_deviceCount) {
                 // create new object
-                HeatingData heatingData = new HeatingData();
-                this.m_heatingData.Add(heatingData);
+                this.m_heatingData.Add(new HeatingData());
             }
 
 

@@ -351,8 +351,8 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout {
             // the entry at that position picks the dormer slot. A negative entry marks a shape
             // wall that carries no dormers.
             for (int i = 0; i < shapeWallIndices.Length; i++) {
-                if (shapeWallIndices[i] >= 0 && dormerLengths[(int)shapeWallIndices[i]] > 0) {
-                    dormerInfos.Add(new DormerInfo(dormerLengths[(int)shapeWallIndices[i]], dormerHeight, roofPitch, dormerNumbers[(int)shapeWallIndices[i]], i));
+                if (shapeWallIndices[i] >= 0 && dormerLengths[shapeWallIndices[i]] > 0) {
+                    dormerInfos.Add(new DormerInfo(dormerLengths[shapeWallIndices[i]], dormerHeight, roofPitch, dormerNumbers[shapeWallIndices[i]], i));
                 }
             }
             // An empty result is turned into null, so callers have to treat null as "no dormers"

@@ -40,7 +40,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.MaterialSelection
 
 		#region DependencyPropertis
 		public static readonly DependencyProperty AssemblerRotationProperty = DependencyProperty.Register("AssemblerRotation", typeof(double), typeof(CtPartAssembler),
-				new FrameworkPropertyMetadata((double)0.0, new PropertyChangedCallback(OnAssemblerRotationChanged)));
+				new FrameworkPropertyMetadata(0.0, new PropertyChangedCallback(OnAssemblerRotationChanged)));
 
 		/// <summary>
 		/// Gets or sets the AssemblerRotation property.  This dependency property 
@@ -53,7 +53,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.MaterialSelection
 		}
 
 		public static readonly DependencyProperty SwitchInnerOuterProperty = DependencyProperty.Register("SwitchInnerOuter", typeof(bool), typeof(CtPartAssembler),
-				new FrameworkPropertyMetadata((bool)false, new PropertyChangedCallback(OnSwitchInnerOuterChanged)));
+				new FrameworkPropertyMetadata(false, new PropertyChangedCallback(OnSwitchInnerOuterChanged)));
 
 		/// <summary>
 		/// Gets or sets the SwitchInnerOuter property.  This dependency property 
@@ -278,9 +278,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.MaterialSelection
 		{
 			// No notifications are raised here, so rebuilding from data does not fire once per
 			// layer.
-			CtPartAssemblerMaterial partAssemblerMaterial = CtPartAssemblerMaterial.AddMaterial(false, this, partAssembleMaterialData);
-
-			return partAssemblerMaterial;
+			return CtPartAssemblerMaterial.AddMaterial(false, this, partAssembleMaterialData);
 		}
 		#endregion
 

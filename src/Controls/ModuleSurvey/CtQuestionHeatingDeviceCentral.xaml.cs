@@ -66,7 +66,7 @@ namespace Prideno.Source.Controls.ModuleSurvey {
 		private QuestionHeatingOverviewRowData GetHeatingOverviewRowData() {
 			// Only the first overview row is used here. A missing overview question or row fails
 			// here, not in the caller.
-			return (FindQuestionDataByType(typeof(CtQuestionHeatingOverview)) as QuestionHeatingOverview).GetRowByIndex(0);
+			return (FindQuestionDataByType(typeof(CtQuestionHeatingOverview)) as QuestionHeatingOverview).GetRowByIndex((int)HeatingTypes.DeviceCentral);
 		}
 
 		private List<HeatingData> GetHeatingData() {

@@ -231,7 +231,7 @@ namespace Prideno.Source.Controls.ModuleSurvey
             }
 
             // A wall thickness of zero or less is replaced by 30 cm for the area calculation.
-            double               wallThicknessInCentimeters = quWallMaterials.Thickness <= 0 ? 30 : quWallMaterials.Thickness;
+            double               wallThicknessInCentimeters = quWallMaterials.Thickness <= 0 ? QuestionConstants.WALL_THICKNESS : quWallMaterials.Thickness;
             CtHouseLayoutFormAbstract houseLayout           = ctHouseLayoutOrientation.GetCurrentHouseLayout();
             // WallCount is updated from the current layout before the used dimensions are read, so
             // that read matches the drawn walls.

@@ -207,7 +207,7 @@ namespace Prideno.Source.Data.Catalog
             bool isAfterBegin = false;
             bool isBeforeEnd = false;
             // A date at or before DateTime.MinValue stands for "no limit" on that side.
-            System.DateTime minDate = new System.DateTime(1, 1, 1);
+            System.DateTime minDate = System.DateTime.MinValue;
 
             if (validFrom <= minDate)
             {

@@ -257,8 +257,7 @@ namespace Prideno.Source.Utility.Misc
         /// </summary>
         public static System.Drawing.Size SizeBig()
         {
-            // Keep these in step with the Size enum values.
-            return new System.Drawing.Size(1024, 1024);
+            return new System.Drawing.Size((int)Size.Big, (int)Size.Big);
         }
 
         /// <summary>
@@ -266,7 +265,7 @@ namespace Prideno.Source.Utility.Misc
         /// </summary>
         public static System.Drawing.Size SizeMedium()
         {
-            return new System.Drawing.Size(640, 640);
+            return new System.Drawing.Size((int)Size.Medium, (int)Size.Medium);
         }
 
         /// <summary>
@@ -274,7 +273,7 @@ namespace Prideno.Source.Utility.Misc
         /// </summary>
         public static System.Drawing.Size SizeSmall()
         {
-            return new System.Drawing.Size(200, 200);
+            return new System.Drawing.Size((int)Size.Small, (int)Size.Small);
         }
 
 

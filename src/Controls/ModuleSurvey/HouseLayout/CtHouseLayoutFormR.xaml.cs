@@ -64,9 +64,9 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
             {
                 switch (this.GableType)
                 {
-                    case 1:
+                    case (int)GableTypes.GableTypeA:
                         return new CtWall[] { this.wallId00, this.wallId03, this.wallId02 };
-                    case 2:
+                    case (int)GableTypes.GableTypeB:
                         return new CtWall[] { this.wallId00, this.wallId01, this.wallId02 };
                     default:
                         return new CtWall[] { };
@@ -74,9 +74,9 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout
             }
             switch (this.GableType)
             {
-                case 1:
+                case (int)GableTypes.GableTypeA:
                     return new CtWall[] { this.wallId03, this.wallId02 };
-                case 2:
+                case (int)GableTypes.GableTypeB:
                     return new CtWall[] { this.wallId00, this.wallId01 };
                 default:
                     return new CtWall[] { };

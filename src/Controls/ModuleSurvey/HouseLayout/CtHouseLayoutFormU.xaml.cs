@@ -60,18 +60,18 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayout {
 
             if (roofStyle == RoofStyles.FlatRoofTilted) {
                 switch (this.GableType) {
-                    case 1:
+                    case (int)GableTypes.GableTypeA:
                         return new CtWall[] { this.wallId05, this.wallId07, this.wallId04, this.wallId06 };
-                    case 2:
+                    case (int)GableTypes.GableTypeB:
                         return new CtWall[] { this.wallId01, this.wallId02 };
                     default:
                         return new CtWall[0];
                 }
             } else {
                 switch (this.GableType) {
-                    case 1:
+                    case (int)GableTypes.GableTypeA:
                         return new CtWall[] { this.wallId05, this.wallId07, this.wallId04, this.wallId06 };
-                    case 2:
+                    case (int)GableTypes.GableTypeB:
                         return new CtWall[] { this.wallId01, this.wallId02 };
                     default:
                         return new CtWall[0];

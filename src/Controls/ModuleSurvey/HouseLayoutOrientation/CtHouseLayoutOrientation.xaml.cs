@@ -146,7 +146,7 @@ namespace Prideno.Source.Controls.ModuleSurvey.HouseLayoutOrientation
 							layoutForm.GableType = (int)curQ.GableTypeU;
 							break;
 						default:
-							layoutForm.GableType = 0;
+							layoutForm.GableType = (int)GableTypes.None;
 							break;
 					}
 				}

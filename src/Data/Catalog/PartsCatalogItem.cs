@@ -82,7 +82,7 @@ namespace Prideno.Source.Data.Catalog
 		}
 		#endregion
 
-		#region Tcc tonnage-climate-heat-factor
+		#region Tcc U-value
 
 		private double m_tcc;
 
@@ -93,7 +93,7 @@ namespace Prideno.Source.Data.Catalog
 		}
 		#endregion
 
-		#region Tea tonnage-energy-need-area
+		#region Tea g-value
 
 		private double m_tea;
 

@@ -33,7 +33,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Controller
         }
 
         //#################################################################################################################################################
-        //Event druid
+        //Events
         //#################################################################################################################################################
         private void XSButtonInfo_Click(System.Object sender, System.Windows.RoutedEventArgs e)
         {

@@ -40,7 +40,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Controller
         }
 
         //#################################################################################################################################################
-        //Event druid
+        //Events
         //#################################################################################################################################################
         private static void OnLabelNormalChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {

@@ -30,14 +30,14 @@ namespace Prideno.Source.Controls.ModuleCertificate
             this.ControllerHeaderBackground = CustomColors.Controller2Header;
             this.InitializeBase();
         }
-        public CtControllerAdaptionBuildingUsage(double temperatureMin, double temperatureMax):this()
+        public CtControllerAdaptionBuildingUsage(double usageMin, double usageMax):this()
         {
             // The header text from the markup is kept so that Initialize can apply it again on
             // every change of minimum or maximum.
             this.m_header = this.rsHeader.Text;
 
-            this.m_usageMax = temperatureMax;
-            this.m_usageMin = temperatureMin;
+            this.m_usageMax = usageMax;
+            this.m_usageMin = usageMin;
             this.Initialize();
 
             // Slider changes flow back into UsageCur unless an update is under way, which keeps

@@ -245,12 +245,11 @@ namespace Prideno.Source.Controls.ModuleCertificate
 
     private CertificateData Calculate()
     {
-      var certData =
+      return
         Kernel.calculate(
           FmMain.ctModuleSurvey.SurveyData,
           FmMain.ctModuleCertificate.AdaptionData
           );
-      return certData;
     }
 
     private void SetEnergyMeter( CtMarkersWorker.AnimationTypes animationType )

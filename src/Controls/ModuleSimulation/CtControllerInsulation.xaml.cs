@@ -138,9 +138,7 @@ namespace Prideno.Source.Controls.ModuleSimulation
             // Modal; the checkbox and edited item are read only after the popup closes.
             fmPopup.ShowDialog();
 
-            bool res    = ctCostsInsulation.ctCostSavingProperties.cbCostsSavingProperties.IsChecked == true;
-
-            if (res == true)
+            if (ctCostsInsulation.ctCostSavingProperties.cbCostsSavingProperties.IsChecked == true)
             {
                 // Persists the item edited through two-way bindings; when unchecked the edits
                 // still stay on this in-memory item.
@@ -174,10 +172,10 @@ namespace Prideno.Source.Controls.ModuleSimulation
 
             SetLabel();
         }
-        private void SetInsulationWidthByTcc(double uInsulation)
+        private void SetInsulationWidthByTcc(double tccTotal)
         {
-            this.m_tccTotal                 = uInsulation;
-            this.m_insulationWidth          = CalculateInsulationWidthByTcc(uInsulation);
+            this.m_tccTotal                 = tccTotal;
+            this.m_insulationWidth          = CalculateInsulationWidthByTcc(tccTotal);
 
             // Clamps the width to the slider range [0, Maximum]; the stored TCC stays unclamped.
             this.m_insulationWidth          = this.m_insulationWidth > ctControllerScale.Maximum ? ctControllerScale.Maximum : this.m_insulationWidth;

@@ -78,10 +78,9 @@ namespace Prideno.Source.Controls.ModuleSimulation
 
         protected override void IntializeControlsFromSimulationData()
         {
-            int selectedControl = this.CtModuleSimulation.SimulationData.SelectedInsulationWall;
             // The stored index is used unchecked; it must be smaller than the number of controls
             // created from the catalog.
-            int index = selectedControl;
+            int index = this.CtModuleSimulation.SimulationData.SelectedInsulationWall;
 
             // A stored value that is zero, negative, or above the current untreated maximum (for
             // example after survey edits) falls back to that maximum.

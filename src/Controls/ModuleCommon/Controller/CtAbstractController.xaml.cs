@@ -208,13 +208,13 @@ namespace Prideno.Source.Controls.ModuleCommon.Controller
                 // The brush must be a SolidColorBrush, or this cast throws. Its colour is reused
                 // at half alpha.
                 var borderColor = (SolidColorBrush)e.NewValue;
-                var lightBrush = new Color();
-                lightBrush.ScR = borderColor.Color.ScR;
-                lightBrush.ScG = borderColor.Color.ScG;
-                lightBrush.ScB = borderColor.Color.ScB;
-                lightBrush.ScA = 0.5f;
+                var lightColor = new Color();
+                lightColor.ScR = borderColor.Color.ScR;
+                lightColor.ScG = borderColor.Color.ScG;
+                lightColor.ScB = borderColor.Color.ScB;
+                lightColor.ScA = 0.5f;
                 var c = source as CtAbstractController;
-                c.GetControllerBorder().BorderBrush = (Brush)(new SolidColorBrush(lightBrush));
+                c.GetControllerBorder().BorderBrush = new SolidColorBrush(lightColor);
                 c.GetControllerBorder().Background = Brushes.WhiteSmoke;
             }
         }

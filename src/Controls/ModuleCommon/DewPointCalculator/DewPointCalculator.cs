@@ -61,8 +61,7 @@ namespace Prideno.Source.Controls.ModuleCommon.DewPointCalculator
             // dew point across 0 °C uses the other branch. rh of 0 gives log(0) and a non-finite
             // result.
             double h = Math.Log(dd / 6.1078) * (Math.Log10(Math.E));
-            double k = d * h / (b - h);
-            return k;
+            return d * h / (b - h);
         }
 
         //temperature + dew point in [°C]

@@ -50,8 +50,8 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyCharacteristics
                 brush.GradientStops.Add(new GradientStop(Colors.Transparent, 0));
                 // Moving the origin above the centre puts the bright spot near the top, like a lit
                 // sphere.
-                brush.GradientOrigin = new Point(((double)0.5), ((double)0.2));
-                brush.Center = new Point(((double)0.5), ((double)0.5));
+                brush.GradientOrigin = new Point(0.5, 0.2);
+                brush.Center = new Point(0.5, 0.5);
                 brush.Opacity = 0.7;
 
                 cur.elBall.Fill = brush;

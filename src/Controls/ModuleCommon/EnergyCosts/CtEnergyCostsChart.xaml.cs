@@ -51,7 +51,7 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyCosts
             double scale = 150.0 / maxCost;
 
             CtCostBarContainer bc;
-            double containerWidth;
+            double containerMargins;
             CtCostBar cb;
             
             for (int k = 0; k < costSets.Length; k++)
@@ -73,13 +73,13 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyCosts
                         bc = (CtCostBarContainer)spCostBars.Children[i];
                     }
 
-                    containerWidth = (bc.Margin.Left + bc.Margin.Right);
+                    containerMargins = (bc.Margin.Left + bc.Margin.Right);
                     // Initializer order matters: Scale and Year are assigned before Costs.
                     cb = new CtCostBar() { Scale = scale, Year = i, Costs = costs[i], BarBackground = barBackgrounds[k] };
                     // Splits a fixed 700-unit width, less 50 and all container margins, evenly
                     // across years and then across series. With 26 years, 3 series and zero
                     // margins, each bar is (700 - 50) / 26 / 3, about 8.3 wide.
-                    cb.Width = (700 - (costs.Length * containerWidth) - 50) / costs.Length / costSets.Count();
+                    cb.Width = (700 - (costs.Length * containerMargins) - 50) / costs.Length / costSets.Count();
                     bc.spContainer.Children.Add(cb);                    
                 }
 

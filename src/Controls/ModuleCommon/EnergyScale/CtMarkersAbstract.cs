@@ -43,7 +43,7 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyScale
 		{
 			// Only Left, Middle and Right can be set here; the interval is derived from the left
 			// and right marker widths, and NaN values are ignored.
-			if (((int)markerKind < 0) || ((int)markerKind > 2) || (double.IsNaN(value)))
+			if (((int)markerKind < 0) || ((int)markerKind > (int)CtMarkersWorker.MarkerKind.Right) || (double.IsNaN(value)))
 				return;
 
 			MarkerControls[] markerControls = GetMarkerControls();
@@ -60,9 +60,9 @@ namespace Prideno.Source.Controls.ModuleCommon.EnergyScale
 		public void bdMarker_SizeChanged(object sender, SizeChangedEventArgs e)
 		{
 			MarkerControls[] markerControls = GetMarkerControls();
-            Border bdMarkerLeft = markerControls[0].Border;
-			Border bdMarkerRight = markerControls[2].Border;
-			Border bdMarkerInterval = markerControls[3].Border;			
+            Border bdMarkerLeft = markerControls[(int)CtMarkersWorker.MarkerKind.Left].Border;
+			Border bdMarkerRight = markerControls[(int)CtMarkersWorker.MarkerKind.Right].Border;
+			Border bdMarkerInterval = markerControls[(int)CtMarkersWorker.MarkerKind.Interval].Border;			
 
 			//Left resized
 			if (e.Source == bdMarkerLeft)

@@ -191,12 +191,12 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
 			}
 			else
 			{
-				double solarEnergyDemandHotwater1mpM2mpl = energyDemandHotWater / 12 * k.geometry.areaTotalEffective / ( globalRadiationJuly * solarHeatingEfficiencyCorrected );
+				double areaCoveringHotWaterJuly = energyDemandHotWater / 12 * k.geometry.areaTotalEffective / ( globalRadiationJuly * solarHeatingEfficiencyCorrected );
 				// Hot water only sizing is 1.3 times the area covering a July month. Used area is
 				// clamped between 1 and 1.3 times that area.
-				double areaForOptimumOutput = solarEnergyDemandHotwater1mpM2mpl * 1.3;
+				double areaForOptimumOutput = areaCoveringHotWaterJuly * 1.3;
 				double areaForUseOutput = hs.solarCollectorArea > areaForOptimumOutput ? areaForOptimumOutput : hs.solarCollectorArea;
-				areaForUseOutput = areaForUseOutput < solarEnergyDemandHotwater1mpM2mpl ? solarEnergyDemandHotwater1mpM2mpl : areaForUseOutput;
+				areaForUseOutput = areaForUseOutput < areaCoveringHotWaterJuly ? areaCoveringHotWaterJuly : areaForUseOutput;
 				solarOutputAveragekWHperMonth = solarOutput1m2 * 0.9 * areaForUseOutput / k.geometry.areaTotalEffective;
 				hs.solarCollectorAreaOptimal = energyDemandHotWater / 12 * k.geometry.areaTotalEffective / ( globalRadiationJuly * solarHeatingEfficiency ) * 1.3;
 			}
@@ -219,10 +219,8 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
 			if( m_tabS1_2a == null || m_tabS1_2b == null ) return 0;
 
 			// Buffer size per collector area. With no collector area the ratio is 0.
-			double databaseFactor =  hs.solarCollectorArea > 0 ? hs.solarThermalBufferSize / hs.solarCollectorArea : 0;
-			double result = hs.solarCollectorIsFlatType ? m_tabS1_2a.GetValue( databaseFactor ) : m_tabS1_2b.GetValue( databaseFactor );
-
-			return result;
+			double bufferSizePerCollectorArea =  hs.solarCollectorArea > 0 ? hs.solarThermalBufferSize / hs.solarCollectorArea : 0;
+			return hs.solarCollectorIsFlatType ? m_tabS1_2a.GetValue( bufferSizePerCollectorArea ) : m_tabS1_2b.GetValue( bufferSizePerCollectorArea );
 		}
 
 		private void AddEnergySourceDemands( HeatingSubsystem subsystem )

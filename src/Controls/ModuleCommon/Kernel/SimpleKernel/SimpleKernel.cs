@@ -576,8 +576,8 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
             }
 
             // Add electricity container.
-            var ecds = EnergySource.GetInstance().GetByEnergySourceType(EnergySourceTypes.Electricity);
-            energyCosts[i] = new EnergyCosts(ecds, electricityDemands * area);
+            var electricitySource = EnergySource.GetInstance().GetByEnergySourceType(EnergySourceTypes.Electricity);
+            energyCosts[i] = new EnergyCosts(electricitySource, electricityDemands * area);
 
             return energyCosts;
         }

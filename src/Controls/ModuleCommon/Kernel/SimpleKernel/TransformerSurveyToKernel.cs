@@ -56,8 +56,6 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
 
             k.isAdaptionUsed = adaptionData.IsUsed;
 
-            // This call has to run before transformSurveyGeometryData; the existing note says so
-            // and the order must be kept.
             ModuleSurvey.CtModuleSurvey.GetRoofInsulationReference(surveyData); // has to be excuted before transformSurveyGeometryData() !
 
             // Geometry is filled first because the effective area, the hot water demand and the
@@ -156,7 +154,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
                 : q26.PercentageRoofPitch)/100;
 
             //     *** Variables ***                                                           ***/
-            //     *** Warning: all insulation values are in [W/mÂ²K], not [W/mK]               ***/
+            //     *** Warning: all insulation values are in [W/m²K], not [W/mK]               ***/
             k.paybackInterestRate            = ReferenceConstants.paybackInterestRate;
             k.paybackYears                   = ReferenceConstants.paybackYears;
             k.paybackSimulationCosts         = ReferenceConstants.paybackSimulationCosts;
@@ -185,7 +183,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
             return ((tccInsulation <= 0) || (insulationWidth <= 0)) ? tccBuildingPart : 1/(1/tccBuildingPart + insulationWidth/100/(tccInsulation/1000));
         }
 
-        #region public void transformSurveyGeometryData(...)
+        #region Geometry
         /// <summary>
         /// This returns the yearly hot water demand per m² of effective area, scaled by the number
         /// of persons and a reference area of 29.2 m² per person.
@@ -214,9 +212,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
             // The areaBase factor appears in both the numerator and the denominator, so the net
             // effect is demand * 365 * countPerson / areaTotalEffective. If the area or the person
             // count is zero, the result is infinite or NaN.
-            double hotWaterDemandPerYearPerM2 = hotWaterDemandPerYear/ (g.areaTotalEffective / areaBase / k.countPerson);    // kWh/(mÂ²a)
-
-            return hotWaterDemandPerYearPerM2;
+            return hotWaterDemandPerYear/ (g.areaTotalEffective / areaBase / k.countPerson);    // kWh/(m²a)
         }
         /// <summary>
         /// This loads the catalog entry for each energy source and copies the average consumption
@@ -686,7 +682,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
 
 
 
-        #region public void transformSurveyHeatingData(...)
+        #region Heating
         private static SimpleKernelData transformSurveyHeatingData(SimpleKernelData k, QuestionHeatingOverview qHeatingOverview, QuestionHeatingDeviceCentral qHeatingDeviceCentral, QuestionHeatingDeviceCoveringOneFloor qHeatingDeviceCoveringOneFloor, QuestionHeatingDeviceSingleThermalHeat qHeatingDeviceSingleThermalHeat, QuestionHeatingDeviceSingleHotWater qHeatingDeviceSingleHotWater, QuestionHeatingDeviceSolar qHeatingDeviceSolar)
         {
             var energyCat = EnergySource.GetInstance();
@@ -803,7 +799,7 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
             for (var i = 0; i < qHeatingOverview.GetRowByIndex((int) heatingType).count; i++)
             {
                 var heatingData  = heatingDataList[i];
-                var overviewRowData = (QuestionHeatingOverviewRowData)qHeatingOverview.GetRowByIndex((int) heatingType);
+                var overviewRowData = qHeatingOverview.GetRowByIndex((int) heatingType);
 
                 if (!heatingData.IsValid()) continue;
                 var s            = new HeatingSubsystemData();
@@ -852,18 +848,18 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
         /// </summary>
         private static int CountSolarSupportedFlags(int index, QuestionHeatingOverview qHeatingOverview)
         {
-            var isSolarSupportedToThermalHeatCount = 0;
+            var count = 0;
             foreach (var isSolarSupported in qHeatingOverview.GetIsSolarSupportedColByIndex(index))
             {
-                isSolarSupportedToThermalHeatCount += isSolarSupported ? 1 : 0;
+                count += isSolarSupported ? 1 : 0;
             }
 
-            return isSolarSupportedToThermalHeatCount;
+            return count;
         }
 
         private static HeatingDeviceData CreateThermalHeatData(HeatingData data, int yearOfConstructionBuilding, QuestionHeatingOverviewRowData overviewRowData, int isSolarSupportedCount)
         {
-            var heatingDeviceData = new HeatingDeviceData
+            return new HeatingDeviceData
             {
                 deviceType = data.HeatingDeviceType,
                 yocGeneration = data.YearOfConstruction,
@@ -873,12 +869,11 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
                 PercentageSolarSupply = overviewRowData.isSolarSupportedThermalHeat ? (overviewRowData.percentageThermalHeat/100.0) / isSolarSupportedCount / overviewRowData.count : 0.0,
                 hasCirculation = false
             };
-            return heatingDeviceData;
         }
 
         private static HeatingDeviceData CreateHotWaterData(HeatingData data, int yearOfConstructionBuilding, QuestionHeatingOverviewRowData overviewRowData, int isSolarSupportedCount)
         {
-            var heatingDeviceData = new HeatingDeviceData
+            return new HeatingDeviceData
             {
                 deviceType = data.HeatingDeviceType,
                 yocGeneration = data.YearOfConstruction,
@@ -888,7 +883,6 @@ namespace Prideno.Source.Controls.ModuleCommon.Kernel.SimpleKernel
                 PercentageSolarSupply = overviewRowData.isSolarSupportedHotWater ? (overviewRowData.percentageHotWater / 100.0) / isSolarSupportedCount / overviewRowData.count : 0.0,
                 hasCirculation = data.IsCirculationHotWaterAvailable == CirculationHotWaterAvailableTypes.Available
             };
-            return heatingDeviceData;
         }
 
 

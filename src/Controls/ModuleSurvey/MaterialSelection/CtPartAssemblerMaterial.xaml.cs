@@ -108,8 +108,8 @@ namespace Prideno.Source.Controls.ModuleSurvey.MaterialSelection
 			{ 
 				// Data and control are removed together so list and panel indexes stay aligned.
 				var materialList = m_partAssembler.PartAssemblerData.PartAssemblerMaterialList;
-				int dataIndex = materialList.TakeWhile(d => !ReferenceEquals(d, PartAssemblerMaterialData)).Count();
-				if (dataIndex < materialList.Count) { materialList.RemoveAt(dataIndex); }
+				int dataIndex = materialList.FindIndex(d => ReferenceEquals(d, PartAssemblerMaterialData));
+				if (dataIndex >= 0) { materialList.RemoveAt(dataIndex); }
 				m_partAssembler.spMaterials.Children.Remove(this);
 			}
 

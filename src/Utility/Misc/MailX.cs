@@ -91,6 +91,7 @@ namespace Prideno.Source.Utility.Misc
                 SmtpClient client = new SmtpClient("smtp.mailhost.example")
                 {
                     UseDefaultCredentials = false,
+                    EnableSsl = true,
                     Credentials = new System.Net.NetworkCredential("mailrobot@mailhost.example", "<smtp-password>")
                 };
 
